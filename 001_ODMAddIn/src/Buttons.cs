@@ -236,9 +236,9 @@ namespace ODM_AddIn
                     string[] alternatives = System.IO.Directory.GetDirectories(inputPath);
                     foreach (string option in alternatives)
                     {
-                        // GetDirectories returns full paths, so only the last backslash-separated
-                        // segment is shown; C:\magfire\Zone1\input\S01 yields "S01".
-                        string[] parts = option.Split(new[] { '\\' });
+                        // GetDirectories returns full paths, so only the last segment (split at
+                        // backslashes or slashes) is shown; C:\magfire\Zone1\input\S01 yields "S01".
+                        string[] parts = option.Split(new[] { '\\', '/' });
                         var x = parts.Length;
                         string lastpart = parts[x - 1];
                         // Only folders whose name starts with an upper-case "S" count as

@@ -172,7 +172,7 @@ namespace ODM_Code
             IPnt rCellSize = rProps.MeanCellSize() as IPnt;
             double cellSize = rCellSize.X;
             object NODATA = ((Array)rProps.NoDataValue).GetValue(0);
-            string pixelType = rProps.PixelType;
+            string pixelType = rProps.PixelType.ToString();
 
             string exportPath = exportLocation + "\\" + name + ".txt";
             // Create the new file and open it for writing
@@ -1026,7 +1026,7 @@ namespace ODM_Code
 
             foreach (string alternative in alternatives)
             {
-                string[] tempArray = alternative.Split('\\');
+                string[] tempArray = alternative.Split('\\', '/');
                 int tempInt = tempArray.Length;
                 string justTheName = tempArray[tempInt - 1];
 
@@ -1182,6 +1182,7 @@ namespace ODM_Code
                         ignitionPath = fileLine.Substring(19);
                     }
                 }
+                sr.Close();
             }
             catch (Exception e)
             {
@@ -1210,6 +1211,7 @@ namespace ODM_Code
                     ignitionPath = fileLine.Substring(19);
                 }
             }
+            sr.Close();
             
             return ignitionPath;
         }

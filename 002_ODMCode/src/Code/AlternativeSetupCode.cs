@@ -42,7 +42,7 @@ namespace ODM_Code.Code
             String shortName;
             foreach (String ef in existingFiles)
             {
-                split = ef.Split('\\');
+                split = ef.Split('\\', '/');
                 splitlength = split.Length;
                 shortName = split[splitlength-1];
                 // File.Copy without overwrite throws if the folder already exists and holds a file
@@ -66,7 +66,7 @@ namespace ODM_Code.Code
             String[] directories = System.IO.Directory.GetDirectories(inputPath);
             foreach (String d in directories)
             {
-                String[] split = d.Split('\\');
+                String[] split = d.Split('\\', '/');
                 int splitLength = split.Length;
                 String justDirectory = split[splitLength - 1];
                 // This StartsWith is case-sensitive, while the "S*" search pattern on Windows is

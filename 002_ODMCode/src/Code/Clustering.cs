@@ -81,7 +81,14 @@ namespace ODM_Code.Code
 
                 IEnumIDs adjacentIDs = selectionOfPolys.IDs;
                 adjacentIDs.Reset();
-                adjacentIDs.Next();
+                List<int> adjacent = new List<int>();
+                int adjacentID = adjacentIDs.Next();
+                while (adjacentID >= 0)
+                {
+                    adjacent.Add(adjacentID);
+                    adjacentID = adjacentIDs.Next();
+                }
+                AddClusterInfo(treatFeatureClass.GetFeature(currID), adjacent.ToArray());
                 currID = enumIDs.Next();
             }
 
@@ -94,6 +101,8 @@ namespace ODM_Code.Code
             {
                 neighbors = neighbors.Substring(2, neighbors.Length - 2);
             }
+
+            WriteClusterFile();
         }
 
         /// <summary>

@@ -382,6 +382,7 @@ namespace ODM_Code.Code
         /// <param name="rowId">The constraint primary id</param>
         public void RemoveConstraint(int rowId)
         {
+            constraintList.RemoveAll(c => c.rowId == rowId);
         }
 
 

@@ -195,9 +195,19 @@ namespace ODM_Code.Code
             
         }
 
+        // Sets each treatment feature's Acres field to its area in acres
+        // (square metres / 4046.8564224, as Meta_calcAreaTreated counts them)
         private void UpdateAcresInFeature()
         {
-            
+            IFeatureCursor updateCursor = treatmentFeatureClass.Update(null, false);
+            int indexAcres = updateCursor.FindField("Acres");
+            IFeature feature = updateCursor.NextFeature();
+            while (feature != null)
+            {
+                feature.set_Value(indexAcres, ((IArea)feature.Shape).Area / 4046.8564224);
+                updateCursor.UpdateFeature(feature);
+                feature = updateCursor.NextFeature();
+            }
         }
         #endregion
         

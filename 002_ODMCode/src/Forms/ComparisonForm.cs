@@ -66,7 +66,7 @@ namespace ODM_Code.Forms {
             foreach (string dir in directories)
             {
                 // GetDirectories returns full paths, so the last segment is the folder name.
-                string[] dirpath = dir.Split('\\');
+                string[] dirpath = dir.Split('\\', '/');
                 int length = dirpath.Length;
 
                 string tempAlt = dirpath[length - 1];

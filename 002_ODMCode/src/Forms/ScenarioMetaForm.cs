@@ -302,6 +302,13 @@ namespace ODM_Code.Forms
             tOutput = tOutput + "Grand Total: " + (sumB + sumP1 + sumP2).ToString();
 
             acresTb.Text = tOutput;
+
+            if (writeNewDocument)
+            {
+                sw.WriteLine("===========================");
+                sw.WriteLine("Acres Treated\r\n");
+                sw.WriteLine(tOutput);
+            }
         }
 
         //Update text box that displays treatment costs
@@ -327,6 +334,13 @@ namespace ODM_Code.Forms
             }
 
             tbCostBox.Text = tOutput;
+
+            if (writeNewDocument)
+            {
+                sw.WriteLine("===========================");
+                sw.WriteLine("Treatment Costs\r\n");
+                sw.WriteLine(tOutput);
+            }
         }
 
         //Open the print dialog in order to print the report using a local printer

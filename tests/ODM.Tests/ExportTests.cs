@@ -1,0 +1,126 @@
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Windows.Forms;
+using ESRI.ArcGIS.Carto;
+using ODM_Code.Forms;
+using Xunit;
+using static ODM.Tests.AddInHost;
+
+namespace ODM.Tests
+{
+    public class ExportTests
+    {
+        private static string Kml(string kmz)
+        {
+            using (ZipArchive zip = ZipFile.OpenRead(kmz))
+            using (StreamReader reader = new StreamReader(zip.GetEntry("doc.kml").Open()))
+                return reader.ReadToEnd();
+        }
+
+        [Fact]
+        public void WriteGoogleEarthExportsTheCheckedLayerWithItsNameAndExtent()
+        {
+            Run(() =>
+            {
+                IRasterLayer arrival = new RasterLayerClass();
+                arrival.CreateFromFilePath(Input + "/S2_Thin/results/arrivaltime0_1_1.txt");
+                arrival.Name = "Arrival Time, Period 1";
+                IGroupLayer noAction = new GroupLayerClass { Name = "No Action" }, fire = new GroupLayerClass { Name = "S2_Thin Fire 1" };
+                noAction.Add(arrival);
+                fire.Add(noAction);
+                Map.AddLayer(fire);
+
+                Click("Write Google Earth", f =>
+                {
+                    CheckedListBox list = Find<CheckedListBox>(f, "checkBoxList");
+                    Assert.Equal(new[] { "Fire 1 : No Action Arrival Time, Period 1" }, list.Items.Cast<string>());
+                    list.SetItemChecked(0, true);
+                    Field<FolderBrowserDialog>(f, "folderBrowserDiag").SelectedPath = "C:\\kmz";
+                    Press(f, "exportButton");
+                }, d => d.DialogResult = DialogResult.Cancel, Ok);
+
+                string kml = Kml(Drive + "/kmz/Fire_1__No_Action_Arrival_Time_Period_1.kmz");
+                Assert.Contains("<name>Arrival Time, Period 1</name>", kml);
+                Assert.Contains("<north>4000060</north>", kml);
+                Assert.Contains("<west>500000</west>", kml);
+            });
+        }
+
+        [Fact]
+        public void TheOlderExportFormWritesAKmzPerCheckedLayer()
+        {
+            Run(() =>
+            {
+                Window.AddData(Input + "/S2_Thin/results/objvalues2_1_1.txt");
+                WriteGoogleEarthForm form = new WriteGoogleEarthForm(Window.Host.Document);
+                form.Show();
+                Find<CheckedListBox>(form, "coCheckedListBox").SetItemChecked(0, true);
+                Type(form, "saveLoc", "C:\\kmz");
+
+                Answer(() => Press(form, "exportButton"), Ok);
+
+                Assert.Contains("<name>objvalues2_1_1.txt</name>", Kml(Drive + "/kmz/objvalues2_1_1.txt.kmz"));
+            });
+        }
+
+        [Fact]
+        public void AnalysisOutlineAddsTheLayerOfItsLayerPackage()
+        {
+            Run(() =>
+            {
+                Click("Analysis Outline");
+
+                Assert.Equal("AnalysisAreasHollow", Map.get_Layer(0).Name);
+            });
+        }
+
+        [Fact]
+        public void FlammapShowsTheIgnitionFileAndSavesTheEditedInputFile()
+        {
+            Run(() =>
+            {
+                Choose("S2_Thin");
+                Click("Flammap", f =>
+                {
+                    Assert.Equal(new[] { "inputfile1.asc" }, Find<ComboBox>(f, "fireComboBox").Items.Cast<string>());
+                    Assert.Equal("Ignition file: C:\\magfire\\Demo\\input\\ignition1.shp", Find<Label>(f, "ignitionLabel").Text);
+                    TextBox text = Find<TextBox>(f, "inputFileTextBox");
+                    text.Text = text.Text.Replace("WIND_SPEED: 20", "WIND_SPEED: 25");
+                    Press(f, "saveButton");
+                    f.Close();
+                }, Ok);
+
+                Assert.Contains("WIND_SPEED: 25\n", Lines(Input + "/S2_Thin/inputfile1.asc"));
+            });
+        }
+
+        [Fact]
+        public void HelpShowsTheAddInsNameVersionCompanyAuthorAndDate()
+        {
+            Run(() =>
+            {
+                Click("Help");
+
+                Form about = Application.OpenForms.Cast<Form>().Single(f => f is AboutForm);
+                string text = Find<Label>(about, "aboutLabel").Text;
+                foreach (string part in new[] { "ODM_AddIn", "Version 3.8.4", "BELREVIA", "Sam Rivera and Alex Moreno", "5/22/2014", "OptFuels Heuristic Solver" })
+                    Assert.Contains(part, text);
+            });
+        }
+
+        [Fact]
+        public void SedimentByArrivalOpensItsStandInListingTheMapsLayers()
+        {
+            Run(() =>
+            {
+                Window.AddData(Input + "/S2_Thin/results/arrivaltime0_1_1.txt");
+
+                Click("Sediment by Arrival");
+
+                Form form = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Summarize Sediment by Arrival Time");
+                Assert.Equal(new[] { "arrivaltime0_1_1.txt" }, Find<ListBox>(form, "lstLayers").Items.Cast<string>());
+            });
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.DataSourcesFile;
+using ESRI.ArcGIS.Geodatabase;
+using ODM_Code.Code;
+using Xunit;
+using static ODM.Tests.AddInHost;
+
+namespace ODM.Tests
+{
+    public class FeatureTests
+    {
+        private static IFeatureClass Open(string folder, string name)
+        {
+            return ((IFeatureWorkspace)new ShapefileWorkspaceFactoryClass().OpenFromFile(folder, 0)).OpenFeatureClass(name);
+        }
+
+        [Fact]
+        public void CreateBaseLayersClipsTheTreatmentsAndRastersToTheMask()
+        {
+            Run(() =>
+            {
+                Choose("");
+                foreach (string file in new[] { "mask.shp", "treat.shp", "aspect.txt", "elevation.txt", "slope.txt", "treatgrid.txt" })
+                    Window.AddData(Area + "/base/" + file);
+
+                System.Collections.Generic.List<string> messages = Click("Create Base Layers", f =>
+                {
+                    Pick(f, "maskComboBox", "mask");
+                    Pick(f, "treatComboBox", "treat");
+                    foreach (string raster in new[] { "aspect", "elevation", "slope", "treatgrid" })
+                        Pick(f, raster + "ComboBox", raster + ".txt");
+                    Press(f, "runButton");
+                }, Ok);
+                Assert.Equal("Create Base Layers: Base layers written to C:\\magfire\\Demo\\input", messages.Single());
+
+                // Units 5 and 6 lie outside the mask; each unit left is 60 m by 30 m.
+                IFeatureClass treat = Open(InputC, "treat");
+                IFeatureCursor cursor = treat.Search(null, false);
+                List<int> units = new List<int>();
+                for (IFeature unit = cursor.NextFeature(); unit != null; unit = cursor.NextFeature())
+                {
+                    units.Add((int)unit.get_Value(cursor.FindField("NCUT_UN_ID")));
+                    Assert.Equal(1800 / 4046.8564224, (double)unit.get_Value(cursor.FindField("Acres")), 6);
+                }
+                Assert.Equal(new[] { 1, 2, 3, 4 }, units);
+                string[] grid = File.ReadAllLines(Input + "/treatgrid.txt");
+                Assert.Equal(new[] { "ncols         4", "nrows         2", "xllcorner     500000", "yllcorner     4000000", "cellsize      30" }, grid.Take(5));
+                Assert.Equal(new[] { "1 1 2 2 ", "3 3 4 4 " }, grid.Skip(6));
+                Assert.True(File.Exists(Input + "/slope.img") && File.Exists(Input + "/slope.txt"));
+            });
+        }
+
+        [Fact]
+        public void TheClusterFileListsTheTouchingPolygonsOfEachUnit()
+        {
+            Run(() =>
+            {
+                foreach (string file in Directory.GetFiles(Path.Combine(Repository(), "tests/ODM.Tests/data"), "units.*"))
+                    File.Copy(file, Drive + "/" + Path.GetFileName(file));
+                IFeatureLayer layer = new FeatureLayerClass { FeatureClass = Open("C:\\", "units") };
+
+                new Clustering("C:\\clusters.txt").CalculateAdjacent(layer);
+
+                // Units 10 (FID 0) and 20 (FID 1) touch; unit 30 touches none.
+                Assert.Equal("CUT_UN_ID\t Acres\t X_Coord\t Y_Coord\t Nghbr_ID \n30\t2.5\t55\t5\t\n20\t2.5\t15\t5\t\t0\n10\t2.5\t5\t5\t\t1\n",
+                    Lines(Drive + "/clusters.txt"));
+            });
+        }
+    }
+}
