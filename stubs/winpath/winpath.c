@@ -160,8 +160,9 @@ static const char *winpath(const char *path, char *buf)
 }
 
 /* Mono's Process.Start drops the "C:" of "C:\magfire\x.exe" itself and asks
- * for "/magfire/x.exe". So a rooted path that is missing, and whose first
- * part is missing at "/" too, is tried once more as a path on drive C:.
+ * for "/magfire/x.exe". So a rooted path that is missing is tried once more
+ * as a path on drive C: when WINPATH_C names the drive, or else when its
+ * first part is missing at "/" too (to find it ignoring case).
  * Returns that path in buf, or NULL when there is nothing else to try. */
 static const char *on_drive(const char *path, char *buf)
 {
@@ -173,7 +174,7 @@ static const char *on_drive(const char *path, char *buf)
     if (first < PATH_MAX) {
         memcpy(buf, path, first);
         buf[first] = '\0';
-        if (!exists(buf) && (n = drive_root(buf)) + len < PATH_MAX) {
+        if ((drive_c[0] || !exists(buf)) && (n = drive_root(buf)) + len < PATH_MAX) {
             memcpy(buf + n, path, len + 1);
             resolve_case(buf);
             found = strcmp(buf, path) ? buf : NULL;
