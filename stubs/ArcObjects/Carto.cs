@@ -93,7 +93,7 @@ namespace ESRI.ArcGIS.Carto
     {
         IMap FocusMap { get; }
         IEnvelope Extent { get; set; }
-        IEnvelope FullExtent { get; set; }
+        IEnvelope FullExtent { get; }
         tagRECT ExportFrame { get; }
         IScreenDisplay ScreenDisplay { get; }
         void Refresh();
@@ -289,7 +289,6 @@ namespace ESRI.ArcGIS.Carto
         public IEnvelope FullExtent
         {
             get { return LayerBase.Union(layers.OfType<LayerBase>().Select(l => l.Extent)) ?? PointClass.NewEnvelope(0, 0, 1, 1); }
-            set { }
         }
 
         public ILayer get_Layer(int index)

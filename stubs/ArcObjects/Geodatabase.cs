@@ -31,7 +31,6 @@ namespace ESRI.ArcGIS.Geodatabase
     public enum esriSpatialRelEnum
     {
         esriSpatialRelUndefined,
-        esriSpatialRelIntersects,
         esriSpatialRelTouches
     }
 
@@ -106,7 +105,6 @@ namespace ESRI.ArcGIS.Geodatabase
 
     public interface IFeatureCursor
     {
-        IFields Fields { get; }
         int FindField(string name);
         IFeature NextFeature();
         void UpdateFeature(IFeature feature);

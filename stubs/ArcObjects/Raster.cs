@@ -29,7 +29,6 @@ namespace ESRI.ArcGIS.Geodatabase
 
     public interface IRasterBandCollection
     {
-        int Count { get; }
     }
 
     public interface IPnt
@@ -122,7 +121,6 @@ namespace ESRI.ArcGIS.DataSourcesRaster
 
     public enum esriRasterArithmeticOperation
     {
-        esriRasterPlus,
         esriRasterMinus,
         esriRasterMultiply,
         esriRasterArithmeticMultiply = esriRasterMultiply
@@ -259,7 +257,6 @@ namespace ESRI.ArcGIS.DataSourcesRaster
 
         public int Width { get { return Columns; } }
         public int Height { get { return Rows; } }
-        public int Count { get { return Bands.Length; } }
         public object NoDataValue { get { return NoData.Clone(); } }
         public ISpatialReference SpatialReference { get; set; }
         public IGeoTransformationOperationSet GeoTransformations { get; set; }

@@ -2,7 +2,6 @@
 // the add-in calls, computed cell by cell on the ArcObjects stand-in's in-memory grids. Every
 // function returns a new raster; a NoData cell stays NoData unless the function says otherwise.
 using System;
-using System.Linq;
 using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.DataSourcesRaster;
 using ESRI.ArcGIS.Geodatabase;
@@ -53,8 +52,7 @@ namespace esriUtil
                 for (int r = 0; r < a.Rows; r++)
                 {
                     double x = a.Bands[0][c, r], y = b.Bands[0][c, r];
-                    result.Bands[0][c, r] = op == esriRasterArithmeticOperation.esriRasterPlus ? x + y
-                        : op == esriRasterArithmeticOperation.esriRasterMinus ? x - y : x * y;
+                    result.Bands[0][c, r] = op == esriRasterArithmeticOperation.esriRasterMinus ? x - y : x * y;
                 }
             result.FixedType = outType;
             return result;

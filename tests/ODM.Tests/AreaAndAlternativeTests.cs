@@ -13,11 +13,12 @@ namespace ODM.Tests
     public class AreaAndAlternativeTests
     {
         [Fact]
-        public void SelectAnalysisAreaStoresTheAreaItsPeriodsAndInitialised()
+        public void SelectAnalysisAreaClearsTheMapOnYesAndStoresTheAreaItsPeriodsAndInitialised()
         {
             Run(() =>
             {
-                Click("Select Analysis Area", f =>
+                Window.AddData(Input + "/treatgrid.txt");
+                Click("Select Analysis Area", Yes, f =>
                 {
                     Assert.Contains("Demo", Find<ListBox>(f, "areaListBox").Items.Cast<string>());
                     Pick(f, "areaListBox", "Demo");
@@ -28,6 +29,7 @@ namespace ODM.Tests
                 Assert.Equal("true", ConfigSettings.ReadSetting("initialised"));
                 Assert.Equal("2", ConfigSettings.ReadSetting("PeriodCount"));
                 Assert.Equal("Select Features", Window.ToolLabel.Text);
+                Assert.Equal(0, Map.LayerCount);
             });
         }
 
