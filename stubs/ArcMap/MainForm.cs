@@ -58,6 +58,7 @@ namespace ArcMapStandIn
 
             Host.Document.FocusMap.Changed += MapChanged;
             Host.CurrentToolChanged += ToolChanged;
+            FormClosed += (s, e) => loader.StartupObject.HostShutdown();
             timer.Tick += (s, e) => { timer.Stop(); Poll(); timer.Start(); };
             timer.Start();
         }
