@@ -1569,6 +1569,7 @@ namespace ODM_Code
                     string prob = scalarRow[6];
                     string moist = scalarRow[7];
                     string wind = scalarRow[8];
+                    string windDir = scalarRow[9];
                     // Each row needs at least 22 tab-separated columns. Fewer columns make this
                     // index throw.
                     string severity = scalarRow[21];
@@ -1577,8 +1578,8 @@ namespace ODM_Code
                     string ignFilePath = GetIgnitionFilePath(alternativePath + "\\inputfile" + scenCounter + ".asc");
 
                     // The order in the array is severity, fire, ignition path, probability,
-                    // moisture, wind, and callers index by this position.
-                    string[] infoArray = {severity, fire, ignFilePath, prob, moist, wind };
+                    // moisture, wind, wind direction, and callers index by this position.
+                    string[] infoArray = {severity, fire, ignFilePath, prob, moist, wind, windDir };
 
                     scenInfo.Add(scenCounter, infoArray);
                 }

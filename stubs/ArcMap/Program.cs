@@ -15,6 +15,9 @@ namespace ArcMapStandIn
                 return 1;
             }
             System.Windows.Forms.Application.EnableVisualStyles();
+            // An exception escaping an add-in form's own handler is reported, as ArcMap does, and the session goes on.
+            System.Windows.Forms.Application.ThreadException += (s, e) => System.Windows.Forms.MessageBox.Show(
+                e.Exception.ToString(), "ArcMap", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             System.Windows.Forms.Application.Run(CreateHost(args[0]));
             return 0;
         }

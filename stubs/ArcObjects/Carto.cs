@@ -131,6 +131,9 @@ namespace ESRI.ArcGIS.Carto
         /// <summary>The extent of the layer's data, or null when it has none.</summary>
         internal abstract IEnvelope Extent { get; }
 
+        /// <summary>The coordinate system of the layer's data, or null when it is not known.</summary>
+        internal abstract ISpatialReference SpatialReference { get; }
+
         public ILegendGroup get_LegendGroup(int index)
         {
             return legendGroup;
@@ -164,6 +167,11 @@ namespace ESRI.ArcGIS.Carto
         internal override IEnvelope Extent
         {
             get { return Union(Layers.OfType<LayerBase>().Select(l => l.Extent)); }
+        }
+
+        internal override ISpatialReference SpatialReference
+        {
+            get { return Layers.OfType<LayerBase>().Select(l => l.SpatialReference).FirstOrDefault(r => r != null); }
         }
     }
 
@@ -207,6 +215,11 @@ namespace ESRI.ArcGIS.Carto
         {
             get { return raster == null ? null : raster.Extent; }
         }
+
+        internal override ISpatialReference SpatialReference
+        {
+            get { return raster == null ? null : raster.SpatialReference; }
+        }
     }
 
     public class FeatureLayerClass : LayerBase, IFeatureLayer, IFeatureSelection, IDataset
@@ -246,6 +259,11 @@ namespace ESRI.ArcGIS.Carto
         internal override IEnvelope Extent
         {
             get { return ((IGeoDataset)featureClass).Extent; }
+        }
+
+        internal override ISpatialReference SpatialReference
+        {
+            get { return ((IGeoDataset)featureClass).SpatialReference; }
         }
     }
 
@@ -360,8 +378,10 @@ namespace ESRI.ArcGIS.Carto
             List<KeyValuePair<Nts.Geometry, object[]>> rows = new List<KeyValuePair<Nts.Geometry, object[]>>();
             foreach (Feature row in input.Rows.Where(r => r.Geometry.Intersects(clip)))
             {
-                // A unit that only touches the clip shape leaves a line or point: not part of the result.
+                // Where a unit only touches the clip shape it leaves lines or points: not part of the result.
                 Nts.Geometry part = row.Geometry.Intersection(clip);
+                if (part.OgcGeometryType == Nts.OgcGeometryType.GeometryCollection)
+                    part = part.Factory.BuildGeometry(Enumerable.Range(0, part.NumGeometries).Select(part.GetGeometryN).Where(g => g.Dimension == row.Geometry.Dimension));
                 if (!part.IsEmpty && part.Dimension == row.Geometry.Dimension)
                     rows.Add(new KeyValuePair<Nts.Geometry, object[]>(part, row.Values));
             }

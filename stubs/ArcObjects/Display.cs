@@ -1,16 +1,19 @@
 // Plain stand-ins for ArcObjects display, export and conversion (ESRI.ArcGIS.Display, Output,
 // GlobeCore, GeoAnalyst, CatalogUI): a screen display whose transformation maps the view's extent
 // onto its export frame, a PNG export that writes an empty image of the requested size, and a KML
-// conversion that writes a .kmz holding doc.kml with the layer's name and extent. Raster
-// conversion is not stood in: nothing in the add-in reaches it.
+// conversion that writes a .kmz holding doc.kml with the layer's name and its extent in WGS 84
+// degrees. Raster conversion is not stood in: nothing in the add-in reaches it.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Xml.Linq;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
+using ProjNet.CoordinateSystems;
+using ProjNet.CoordinateSystems.Transformations;
 
 namespace ESRI.ArcGIS.Display
 {
@@ -140,10 +143,18 @@ namespace ESRI.ArcGIS.GlobeCore
             XNamespace kml = "http://www.opengis.net/kml/2.2";
             XElement overlay = new XElement(kml + "GroundOverlay", new XElement(kml + "name", layer.Name));
             IEnvelope e = ((LayerBase)layer).Extent;
-            if (e != null)
+            SpatialReference coordinateSystem = ((LayerBase)layer).SpatialReference as SpatialReference;
+            if (e != null && coordinateSystem != null)
+            {
+                // The box is in WGS 84 degrees: the extent's corners projected from the layer's coordinate system.
+                ICoordinateTransformation toWgs84 = new CoordinateTransformationFactory().CreateFromCoordinateSystems(
+                    new CoordinateSystemFactory().CreateFromWkt(coordinateSystem.Text), GeographicCoordinateSystem.WGS84);
+                double[][] corners = new[] { new[] { e.XMin, e.YMin }, new[] { e.XMin, e.YMax }, new[] { e.XMax, e.YMin }, new[] { e.XMax, e.YMax } }
+                    .Select(c => toWgs84.MathTransform.Transform(c)).ToArray();
                 overlay.Add(new XElement(kml + "LatLonBox",
-                    new XElement(kml + "north", e.YMax), new XElement(kml + "south", e.YMin),
-                    new XElement(kml + "east", e.XMax), new XElement(kml + "west", e.XMin)));
+                    new XElement(kml + "north", corners.Max(c => c[1])), new XElement(kml + "south", corners.Min(c => c[1])),
+                    new XElement(kml + "east", corners.Max(c => c[0])), new XElement(kml + "west", corners.Min(c => c[0]))));
+            }
             XDocument doc = new XDocument(new XElement(kml + "kml", new XElement(kml + "Document", new XElement(kml + "name", layer.Name), overlay)));
             using (FileStream file = new FileStream(outputFile, FileMode.Create))
             using (ZipArchive zip = new ZipArchive(file, ZipArchiveMode.Create))

@@ -203,7 +203,7 @@ namespace ESRI.ArcGIS.DataSourcesRaster
         /// <summary>A raster of the same size and place as template, with the given number of bands.</summary>
         internal static RasterClass Like(RasterClass template, int bandCount)
         {
-            return new RasterClass(template.Columns, template.Rows, template.XMin, template.YMin, template.CellSize, bandCount, template.NoData[0]);
+            return new RasterClass(template.Columns, template.Rows, template.XMin, template.YMin, template.CellSize, bandCount, template.NoData[0]) { SpatialReference = template.SpatialReference };
         }
 
         internal static RasterClass Read(string path)
@@ -231,12 +231,25 @@ namespace ESRI.ArcGIS.DataSourcesRaster
             for (int i = 0; i < values.Count; i++)
                 raster.Bands[0][i % columns, i / columns] = values[i] == noData ? double.NaN : values[i];
             raster.FilePath = path;
+            // A .prj beside the grid gives its coordinate system.
+            if (File.Exists(PrjPath(path)))
+                raster.SpatialReference = new SpatialReference(File.ReadAllText(PrjPath(path)));
             return raster;
         }
 
-        /// <summary>Writes the first band as ESRI ASCII grid text.</summary>
+        /// <summary>The .prj file beside a grid: its path with the extension, if any, replaced.</summary>
+        private static string PrjPath(string path)
+        {
+            int dot = path.LastIndexOf('.');
+            return (dot > path.LastIndexOfAny(new[] { '\\', '/' }) ? path.Substring(0, dot) : path) + ".prj";
+        }
+
+        /// <summary>Writes the first band as ESRI ASCII grid text, and its coordinate system, where known, as a .prj beside it.</summary>
         internal void Write(string path)
         {
+            SpatialReference coordinateSystem = SpatialReference as SpatialReference;
+            if (coordinateSystem != null)
+                File.WriteAllText(PrjPath(path), coordinateSystem.Text);
             using (StreamWriter w = new StreamWriter(path))
             {
                 w.WriteLine("ncols         " + Columns);

@@ -36,8 +36,8 @@ namespace esriUtil.Forms.RasterAnalysis
 {
     public class frmSaveRaster : Form
     {
-        private readonly Dictionary<string, IRasterLayer> layers = new Dictionary<string, IRasterLayer>();
-        private readonly ComboBox cmbRaster = new ComboBox { Name = "cmbRaster", DropDownStyle = ComboBoxStyle.DropDownList, Left = 110, Top = 12, Width = 220 };
+        private readonly List<IRasterLayer> layers = new List<IRasterLayer>();
+        private readonly ComboBox cmbRaster = new ComboBox { Name = "cmbRaster", DropDownStyle = ComboBoxStyle.DropDownList, Left = 110, Top = 12, Width = 220, DropDownWidth = 400 };
         private readonly TextBox txtFolder = new TextBox { Name = "txtFolder", Left = 110, Top = 42, Width = 190 };
         private readonly TextBox txtName = new TextBox { Name = "txtName", Left = 110, Top = 72, Width = 220 };
         private readonly ComboBox cmbType = new ComboBox { Name = "cmbType", DropDownStyle = ComboBoxStyle.DropDownList, Left = 110, Top = 102, Width = 220 };
@@ -46,15 +46,8 @@ namespace esriUtil.Forms.RasterAnalysis
         {
             Text = "Save Raster";
             ClientSize = new System.Drawing.Size(345, 170);
-            foreach (ILayer layer in MapLayers.All(map))
-            {
-                IRasterLayer rasterLayer = layer as IRasterLayer;
-                if (rasterLayer != null && rasterLayer.Raster != null && !layers.ContainsKey(layer.Name))
-                {
-                    layers[layer.Name] = rasterLayer;
-                    cmbRaster.Items.Add(layer.Name);
-                }
-            }
+            for (int i = 0; i < map.LayerCount; i++)
+                AddRasters(map.get_Layer(i), "");
             cmbType.Items.AddRange(Enum.GetNames(typeof(rasterUtil.rasterType)));
             cmbType.SelectedIndex = 0;
             Button btnBrowse = new Button { Name = "btnBrowse", Text = "...", Left = 305, Top = 41, Width = 25 };
@@ -73,6 +66,22 @@ namespace esriUtil.Forms.RasterAnalysis
                 new Label { Text = "Format", Left = 10, Top = 105 }, cmbType, btnSave });
         }
 
+        /// <summary>Lists the layer and those in it that hold a raster, each named with its groups, as "Group > Layer".</summary>
+        private void AddRasters(ILayer layer, string path)
+        {
+            path += layer.Name;
+            IRasterLayer rasterLayer = layer as IRasterLayer;
+            if (rasterLayer != null && rasterLayer.Raster != null)
+            {
+                layers.Add(rasterLayer);
+                cmbRaster.Items.Add(path);
+            }
+            ICompositeLayer group = layer as ICompositeLayer;
+            if (group != null)
+                for (int i = 0; i < group.Count; i++)
+                    AddRasters(group.get_Layer(i), path + " > ");
+        }
+
         private void btnSave_Click(object sender, EventArgs e)
         {
             if (cmbRaster.SelectedItem == null || txtFolder.Text == "" || txtName.Text == "")
@@ -82,7 +91,7 @@ namespace esriUtil.Forms.RasterAnalysis
             }
             IWorkspace workspace = new RasterWorkspaceFactoryClass().OpenFromFile(txtFolder.Text, 0);
             rasterUtil.rasterType type = (rasterUtil.rasterType)Enum.Parse(typeof(rasterUtil.rasterType), (string)cmbType.SelectedItem);
-            new rasterUtil().saveRasterToDataset(layers[(string)cmbRaster.SelectedItem].Raster, txtName.Text, workspace, type);
+            new rasterUtil().saveRasterToDataset(layers[cmbRaster.SelectedIndex].Raster, txtName.Text, workspace, type);
             MessageBox.Show("Raster saved.", "Save Raster");
             Close();
         }

@@ -123,7 +123,7 @@ namespace esriUtil
             int r1 = Math.Min(raster.Rows, (int)Math.Ceiling((top - e.YMin) / raster.CellSize - 1e-9));
             if (c1 <= c0 || r1 <= r0)
                 throw new ArgumentException("The geometry does not overlap the raster.");
-            RasterClass result = new RasterClass(c1 - c0, r1 - r0, raster.XMin + c0 * raster.CellSize, top - r1 * raster.CellSize, raster.CellSize, 1, raster.NoData[0]);
+            RasterClass result = new RasterClass(c1 - c0, r1 - r0, raster.XMin + c0 * raster.CellSize, top - r1 * raster.CellSize, raster.CellSize, 1, raster.NoData[0]) { SpatialReference = raster.SpatialReference };
             for (int c = c0; c < c1; c++)
                 for (int r = r0; r < r1; r++)
                     result.Bands[0][c - c0, r - r0] = raster.Bands[0][c, r];

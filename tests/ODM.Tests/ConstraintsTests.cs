@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -15,7 +16,7 @@ namespace ODM.Tests
         }
 
         [Fact]
-        public void AnEditInTheGridReachesConstraintsTxtOnSave()
+        public void AnEditInTheSortedGridReachesItsConstraintInConstraintsTxtOnSave()
         {
             Run(() =>
             {
@@ -23,13 +24,15 @@ namespace ODM.Tests
                 Click("Constraints", f =>
                 {
                     DataGridView grid = Find<DataGridView>(f, "constraintsGrid");
-                    Assert.Equal("9997", grid.Rows[1].Cells[0].Value.ToString());
-                    grid.Rows[1].Cells[2].Value = "600";
+                    grid.Sort(grid.Columns[1], ListSortDirection.Ascending);
+                    Assert.Equal("AC_TR2", grid.Rows[3].Cells[1].Value);
+                    grid.Rows[3].Cells[2].Value = "600";
                     Press(f, "saveButton");
                     f.Close();
                 }, Ok);
 
-                Assert.Contains("9997\tAC_TR2\t600\t2500\t2\t0.33\t\n", Lines(Input + "/S2_Thin/Constraints.txt"));
+                Assert.Equal("INT_ROW_ID\tNAME\tL_LIMIT\tU_LIMIT\tPERIOD\tWEIGHT\tREL\n9999\tAC_TR1\t500\t2500\t1\t0.33\t\n9997\tAC_TR2\t600\t2500\t2\t0.33\t\n" +
+                    "9995\tAC_OT1\t500\t2500\t1\t0.33\t\n9993\tAC_OT2\t500\t2500\t2\t0.33\t\n", Lines(Input + "/S2_Thin/Constraints.txt"));
             });
         }
 

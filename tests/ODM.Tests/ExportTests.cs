@@ -2,6 +2,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using ESRI.ArcGIS.Carto;
 using ODM_Code.Forms;
 using Xunit;
@@ -19,31 +20,25 @@ namespace ODM.Tests
         }
 
         [Fact]
-        public void WriteGoogleEarthExportsTheCheckedLayerWithItsNameAndExtent()
+        public void WriteGoogleEarthExportsTheCheckedLayerPlacedInDegrees()
         {
             Run(() =>
             {
-                IRasterLayer arrival = new RasterLayerClass();
-                arrival.CreateFromFilePath(Input + "/S2_Thin/results/arrivaltime0_1_1.txt");
-                arrival.Name = "Arrival Time, Period 1";
-                IGroupLayer noAction = new GroupLayerClass { Name = "No Action" }, fire = new GroupLayerClass { Name = "S2_Thin Fire 1" };
-                noAction.Add(arrival);
-                fire.Add(noAction);
-                Map.AddLayer(fire);
+                Choose("S2_Thin");
+                Click("Add OptFuels Data", RasterTests.AddData(""), Ok, Ok);
 
                 Click("Write Google Earth", f =>
                 {
                     CheckedListBox list = Find<CheckedListBox>(f, "checkBoxList");
-                    Assert.Equal(new[] { "Fire 1 : No Action Arrival Time, Period 1" }, list.Items.Cast<string>());
-                    list.SetItemChecked(0, true);
+                    list.SetItemChecked(list.Items.IndexOf("Fire 1 : Treatment (2) Arrival Time, Period 1"), true);
                     Field<FolderBrowserDialog>(f, "folderBrowserDiag").SelectedPath = "C:\\kmz";
                     Press(f, "exportButton");
                 }, d => d.DialogResult = DialogResult.Cancel, Ok);
 
-                string kml = Kml(Drive + "/kmz/Fire_1__No_Action_Arrival_Time_Period_1.kmz");
-                Assert.Contains("<name>Arrival Time, Period 1</name>", kml);
-                Assert.Contains("<north>4000060</north>", kml);
-                Assert.Contains("<west>500000</west>", kml);
+                XElement box = XDocument.Parse(Kml(Drive + "/kmz/Fire_1__Treatment_(2)_Arrival_Time_Period_1.kmz")).Descendants().Single(e => e.Name.LocalName == "LatLonBox");
+                double north = (double)box.Elements().Single(e => e.Name.LocalName == "north"), west = (double)box.Elements().Single(e => e.Name.LocalName == "west");
+                Assert.InRange(north, 59.2, 59.4);
+                Assert.InRange(west, -88.1, -87.9);
             });
         }
 

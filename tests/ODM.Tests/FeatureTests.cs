@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -23,6 +24,9 @@ namespace ODM.Tests
             Run(() =>
             {
                 Choose("");
+                // The example's units with a 7th that overlaps the mask and touches its edge elsewhere.
+                foreach (string file in Directory.GetFiles(Path.Combine(Repository(), "tests/ODM.Tests/data"), "treat.*"))
+                    File.Copy(file, Area + "/base/" + Path.GetFileName(file), true);
                 foreach (string file in new[] { "mask.shp", "treat.shp", "aspect.txt", "elevation.txt", "slope.txt", "treatgrid.txt" })
                     Window.AddData(Area + "/base/" + file);
 
@@ -36,16 +40,13 @@ namespace ODM.Tests
                 }, Ok);
                 Assert.Equal("Create Base Layers: Base layers written to C:\\magfire\\Demo\\input", messages.Single());
 
-                // Units 5 and 6 lie outside the mask; each unit left is 60 m by 30 m.
+                // Units 5 and 6 lie outside the mask; units 1 to 4 are 60 m by 30 m, unit 7 keeps 10 m by 30 m.
                 IFeatureClass treat = Open(InputC, "treat");
                 IFeatureCursor cursor = treat.Search(null, false);
-                List<int> units = new List<int>();
+                Dictionary<int, double> acres = new Dictionary<int, double>();
                 for (IFeature unit = cursor.NextFeature(); unit != null; unit = cursor.NextFeature())
-                {
-                    units.Add((int)unit.get_Value(cursor.FindField("NCUT_UN_ID")));
-                    Assert.Equal(1800 / 4046.8564224, (double)unit.get_Value(cursor.FindField("Acres")), 6);
-                }
-                Assert.Equal(new[] { 1, 2, 3, 4 }, units);
+                    acres[(int)unit.get_Value(cursor.FindField("NCUT_UN_ID"))] = Math.Round((double)unit.get_Value(cursor.FindField("Acres")) * 4046.8564224, 3);
+                Assert.Equal(new Dictionary<int, double> { { 1, 1800 }, { 2, 1800 }, { 3, 1800 }, { 4, 1800 }, { 7, 300 } }, acres);
                 string[] grid = File.ReadAllLines(Input + "/treatgrid.txt");
                 Assert.Equal(new[] { "ncols         4", "nrows         2", "xllcorner     500000", "yllcorner     4000000", "cellsize      30" }, grid.Take(5));
                 Assert.Equal(new[] { "1 1 2 2 ", "3 3 4 4 " }, grid.Skip(6));
@@ -64,8 +65,8 @@ namespace ODM.Tests
 
                 new Clustering("C:\\clusters.txt").CalculateAdjacent(layer);
 
-                // Units 10 (FID 0) and 20 (FID 1) touch; unit 30 touches none.
-                Assert.Equal("CUT_UN_ID\t Acres\t X_Coord\t Y_Coord\t Nghbr_ID \n30\t2.5\t55\t5\t\n20\t2.5\t15\t5\t\t0\n10\t2.5\t5\t5\t\t1\n",
+                // Units 10, 20 and 40 stand in a row, 20 in the middle; unit 30 touches none.
+                Assert.Equal("CUT_UN_ID\t Acres\t X_Coord\t Y_Coord\t Nghbr_ID \n40\t2.5\t25\t5\t20\n30\t2.5\t55\t5\t\n20\t2.5\t15\t5\t10-40\n10\t2.5\t5\t5\t20\n",
                     Lines(Drive + "/clusters.txt"));
             });
         }

@@ -62,7 +62,8 @@ namespace ODM.Tests
             Find<CheckBox>(form, name).Checked = true;
         }
 
-        private static Action<Form> AddData(string iteration)
+        /// <summary>Answers Add OptFuels Data with fire 1, period 1, No Action and Treatment at the iteration.</summary>
+        internal static Action<Form> AddData(string iteration)
         {
             return f =>
             {
@@ -244,22 +245,23 @@ namespace ODM.Tests
         }
 
         [Fact]
-        public void SaveWritesTheChosenRasterLayerToTheFolderNameAndFormat()
+        public void SaveWritesTheChosenRasterLayerOfAGroupToTheFolderNameAndFormat()
         {
             Run(() =>
             {
                 Directory.CreateDirectory(Drive + "/out");
-                Window.AddData(Input + "/S2_Thin/results/arrivaltime0_1_1.txt");
+                Choose("S2_Thin");
+                Click("Add OptFuels Data", AddData(""), Ok, Ok);
 
                 Click("Save");
                 Form form = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Save Raster");
-                Pick(form, "cmbRaster", "arrivaltime0_1_1.txt");
+                Pick(form, "cmbRaster", "S2_Thin Fire 1 > Treatment (2) > Arrival Time, Period 1");
                 Type(form, "txtFolder", "C:\\out");
                 Type(form, "txtName", "saved");
                 Pick(form, "cmbType", "TIFF");
                 Answer(() => Press(form, "btnSave"), Ok);
 
-                Assert.Equal(Grid(Input + "/S2_Thin/results/arrivaltime0_1_1.txt"), Grid(Drive + "/out/saved.tif"));
+                Assert.Equal(Grid(Input + "/S2_Thin/results/arrivaltime2_1_1.txt"), Grid(Drive + "/out/saved.tif"));
             });
         }
 

@@ -34,6 +34,7 @@ namespace ODM.Tests
                 string report = Lines(Directory.GetFiles(results, "Report_*.txt")[0]);
                 foreach (string part in new[] { "Analysis Area: Demo\nNumber of Periods: 2\n", "Expected Loss, No Action: 1234.5\n", "Expected Loss, Best Treatment: 1010.75\n",
                     "Best Solution Iteration: 2\n", "Fire Scenario: 1\n   Weight: 1.0\n", "Ignition File: C:\\magfire\\Demo\\input\\ignition1.shp",
+                    "Wind Speed: 20\n   Wind Direction: 225\n   Foliar Moist.: 100\n",
                     "Acre Constraints", "AC_OT2\t500\t2500\t2\t\n",
                     "Acres Treated", "Treatment: 3\nPeriod 1: 0\nPeriod 2: 0.44478968", "Grand Total: 1.33436905",
                     "Treatment Costs", "\n3: ", "End of Report." })

@@ -85,7 +85,9 @@ namespace ODM_Code.Code
                 int adjacentID = adjacentIDs.Next();
                 while (adjacentID >= 0)
                 {
-                    adjacent.Add(adjacentID);
+                    // A neighbour is named by its CUT_UN_ID, the key of the file's rows.
+                    IFeature adjacentFeature = treatFeatureClass.GetFeature(adjacentID);
+                    adjacent.Add((int)adjacentFeature.get_Value(adjacentFeature.Fields.FindField("CUT_UN_ID")));
                     adjacentID = adjacentIDs.Next();
                 }
                 AddClusterInfo(treatFeatureClass.GetFeature(currID), adjacent.ToArray());
@@ -172,14 +174,14 @@ namespace ODM_Code.Code
                 sw.Write(xcoord.ToString() + '\t');
                 sw.Write(ycoord.ToString() + '\t');
 
-                // Example: neighbours {4, 7} give "\t4-7" once the last '-' is cut off. With no
-                // neighbours only the tab is cut, leaving nothing.
-                string temp = "\t";
+                // Example: neighbours {4, 7} give "4-7" under Nghbr_ID once the last '-' is cut off.
+                // With no neighbours the column is left empty.
+                string temp = "";
                 for (int i = 0; i < adjacentpolygons.Length; i++)
                 {
                     temp = temp + adjacentpolygons[i].ToString() + '-';
                 }
-                temp = temp.Substring(0, temp.Length - 1);
+                temp = temp.TrimEnd('-');
                 sw.Write(temp);
                 sw.Write("\n");
             }

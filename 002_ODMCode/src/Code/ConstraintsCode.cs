@@ -394,9 +394,7 @@ namespace ODM_Code.Code
         /// <param name="newVal">The new value for the field</param>
         public void UpdateConstraint(int colId, int rowId, Object newVal)
         {
-            // rowId is taken as a list position, not matched against Constraint.rowId. After
-            // getConstraintList sorts, position 0 holds the highest rowId.
-            constraintList[rowId].UpdateField(colId, newVal);
+            constraintList.Find(c => c.rowId == rowId).UpdateField(colId, newVal);
         }
     }
 }

@@ -5,8 +5,8 @@ using ODM_Code.Code;
 namespace ODM_Code.Forms
 {
     /// <summary>
-    /// A grid of the current alternative's constraints, in the order of the constraint list, so a
-    /// grid row index is the list position that UpdateConstraint takes.
+    /// A grid of the current alternative's constraints; an edit reaches the constraint whose
+    /// INT_ROW_ID its row shows, whatever the grid's order.
     /// </summary>
     public class ConstraintsForm : Form
     {
@@ -45,7 +45,8 @@ namespace ODM_Code.Forms
             {
                 return;
             }
-            code.UpdateConstraint(e.ColumnIndex, e.RowIndex, constraintsGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+            DataGridViewRow row = constraintsGrid.Rows[e.RowIndex];
+            code.UpdateConstraint(e.ColumnIndex, Convert.ToInt32(row.Cells[0].Value), row.Cells[e.ColumnIndex].Value);
         }
 
         private void addButton_Click(object sender, EventArgs e)

@@ -213,9 +213,9 @@ namespace ODM_Code.Forms
                     box1 = box1 + "   " + "Weight: " + tData[0] + "\r\n";
                     box1 = box1 + "   " + "Description: " + tData[1] + "\r\n";
                     box1 = box1 + "   " + "Ignition File: " + tData[2] + "\r\n";
-                    box1 = box1 + "   " + "Wind Speed: " + tData[3] + "\r\n";
-                    box1 = box1 + "   " + "Wind Direction: " + tData[4] + "\r\n";
-                    box1 = box1 + "   " + "Foliar Moist.: " + tData[5] + "\r\n";
+                    box1 = box1 + "   " + "Wind Speed: " + tData[5] + "\r\n";
+                    box1 = box1 + "   " + "Wind Direction: " + tData[6] + "\r\n";
+                    box1 = box1 + "   " + "Foliar Moist.: " + tData[4] + "\r\n";
                     box1 = box1 + "\r\n";
                 }
             }
@@ -380,9 +380,13 @@ namespace ODM_Code.Forms
             float topMargin;
             string line = null;
             
+            // The margins and the line height are in hundredths of an inch, the units Windows draws in;
+            // Mono's print surface draws in points whatever its page unit says.
+            float drawUnitsPerHundredth = Type.GetType("Mono.Runtime") != null ? 0.72f : 1f;
+
             // Half of each margin is used. A one-inch margin of 100 hundredths starts text at 50.
-            leftMargin = e.MarginBounds.Left  / 2;
-            topMargin = e.MarginBounds.Top / 2;
+            leftMargin = e.MarginBounds.Left / 2 * drawUnitsPerHundredth;
+            topMargin = e.MarginBounds.Top / 2 * drawUnitsPerHundredth;
 
             line = null;
 
@@ -395,7 +399,7 @@ namespace ODM_Code.Forms
             {
                 // Tabs from the constraint lines become three spaces before drawing.
                 line = line.Replace("\t", "   ");
-                yPos = topMargin + (count * tFontNormal.GetHeight(e.Graphics));
+                yPos = topMargin + (count * tFontNormal.GetHeight(e.Graphics) * drawUnitsPerHundredth);
                 e.Graphics.DrawString(line, tFontNormal, Brushes.Black, leftMargin, yPos, new StringFormat());
                 count++;
             }
