@@ -232,8 +232,9 @@ namespace ESRI.ArcGIS.DataSourcesRaster
                 raster.Bands[0][i % columns, i / columns] = values[i] == noData ? double.NaN : values[i];
             raster.FilePath = path;
             // A .prj beside the grid gives its coordinate system.
-            if (File.Exists(PrjPath(path)))
-                raster.SpatialReference = new SpatialReference(File.ReadAllText(PrjPath(path)));
+            string prj = PrjPath(path);
+            if (File.Exists(prj))
+                raster.SpatialReference = new SpatialReference(File.ReadAllText(prj));
             return raster;
         }
 

@@ -12,21 +12,25 @@ namespace esriUtil.Forms
 {
     internal static class MapLayers
     {
-        /// <summary>The map's layers, those inside group layers included, top to bottom.</summary>
-        internal static IEnumerable<ILayer> All(IMap map)
+        /// <summary>
+        /// The map's layers, those inside group layers included, top to bottom, each keyed by its
+        /// name with its groups' names before it, as "Group > Layer".
+        /// </summary>
+        internal static IEnumerable<KeyValuePair<string, ILayer>> All(IMap map)
         {
             for (int i = 0; i < map.LayerCount; i++)
-                foreach (ILayer layer in WithChildren(map.get_Layer(i)))
+                foreach (KeyValuePair<string, ILayer> layer in WithChildren(map.get_Layer(i), ""))
                     yield return layer;
         }
 
-        private static IEnumerable<ILayer> WithChildren(ILayer layer)
+        private static IEnumerable<KeyValuePair<string, ILayer>> WithChildren(ILayer layer, string groups)
         {
-            yield return layer;
+            string path = groups + layer.Name;
+            yield return new KeyValuePair<string, ILayer>(path, layer);
             ICompositeLayer group = layer as ICompositeLayer;
             if (group != null)
                 for (int i = 0; i < group.Count; i++)
-                    foreach (ILayer child in WithChildren(group.get_Layer(i)))
+                    foreach (KeyValuePair<string, ILayer> child in WithChildren(group.get_Layer(i), path + " > "))
                         yield return child;
         }
     }
@@ -46,8 +50,16 @@ namespace esriUtil.Forms.RasterAnalysis
         {
             Text = "Save Raster";
             ClientSize = new System.Drawing.Size(345, 170);
-            for (int i = 0; i < map.LayerCount; i++)
-                AddRasters(map.get_Layer(i), "");
+            // Every raster layer, named with its groups: names repeat from one group to the next.
+            foreach (KeyValuePair<string, ILayer> layer in MapLayers.All(map))
+            {
+                IRasterLayer rasterLayer = layer.Value as IRasterLayer;
+                if (rasterLayer != null && rasterLayer.Raster != null)
+                {
+                    layers.Add(rasterLayer);
+                    cmbRaster.Items.Add(layer.Key);
+                }
+            }
             cmbType.Items.AddRange(Enum.GetNames(typeof(rasterUtil.rasterType)));
             cmbType.SelectedIndex = 0;
             Button btnBrowse = new Button { Name = "btnBrowse", Text = "...", Left = 305, Top = 41, Width = 25 };
@@ -64,22 +76,6 @@ namespace esriUtil.Forms.RasterAnalysis
                 new Label { Text = "Output folder", Left = 10, Top = 45 }, txtFolder, btnBrowse,
                 new Label { Text = "Name", Left = 10, Top = 75 }, txtName,
                 new Label { Text = "Format", Left = 10, Top = 105 }, cmbType, btnSave });
-        }
-
-        /// <summary>Lists the layer and those in it that hold a raster, each named with its groups, as "Group > Layer".</summary>
-        private void AddRasters(ILayer layer, string path)
-        {
-            path += layer.Name;
-            IRasterLayer rasterLayer = layer as IRasterLayer;
-            if (rasterLayer != null && rasterLayer.Raster != null)
-            {
-                layers.Add(rasterLayer);
-                cmbRaster.Items.Add(path);
-            }
-            ICompositeLayer group = layer as ICompositeLayer;
-            if (group != null)
-                for (int i = 0; i < group.Count; i++)
-                    AddRasters(group.get_Layer(i), path + " > ");
         }
 
         private void btnSave_Click(object sender, EventArgs e)
@@ -107,8 +103,8 @@ namespace esriUtil.Forms.OptFuels
             Text = "Summarize Sediment by Arrival Time";
             ClientSize = new System.Drawing.Size(360, 260);
             ListBox lstLayers = new ListBox { Name = "lstLayers", Left = 10, Top = 60, Width = 340, Height = 190 };
-            foreach (ILayer layer in MapLayers.All(map))
-                lstLayers.Items.Add(layer.Name);
+            foreach (KeyValuePair<string, ILayer> layer in MapLayers.All(map))
+                lstLayers.Items.Add(layer.Value.Name);
             Controls.Add(new Label { Left = 10, Top = 10, Width = 340, Height = 45, Text = "Stand-in for esriUtil's sediment-by-arrival-time tool, a sediment model that is not part of this build. Layers of the map:" });
             Controls.Add(lstLayers);
         }
