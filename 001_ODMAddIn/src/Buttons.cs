@@ -60,6 +60,7 @@ namespace ODM_AddIn
                 // ShowDialog makes the form modal, so this click handler does not return until the
                 // form is closed.
                 frm.ShowDialog();
+                frm.Dispose();
             }
             else
             {
@@ -91,6 +92,7 @@ namespace ODM_AddIn
                 frm.ShowDialog();
                 frm.Activate();
                 frm.BringToFront();
+                frm.Dispose();
             }
             else
             {
@@ -121,6 +123,7 @@ namespace ODM_AddIn
             cForm.Activate();
             cForm.ShowDialog();
             cForm.BringToFront();
+            cForm.Dispose();
         }
 
         protected override void OnUpdate()
@@ -166,6 +169,7 @@ namespace ODM_AddIn
             saaf.ShowDialog();
             saaf.Activate();
             saaf.BringToFront();
+            saaf.Dispose();
             // Put the Select tool back in control once the dialog is done, so the tool that was
             // active does not stay latched.
             resetControl();
@@ -336,6 +340,7 @@ namespace ODM_AddIn
                 frm.Activate();
                 frm.ShowDialog();
                 frm.BringToFront();
+                frm.Dispose();
                 
             }
             else
@@ -367,6 +372,7 @@ namespace ODM_AddIn
             frm.ShowDialog();
             frm.Activate();
             frm.BringToFront();
+            frm.Dispose();
         }
 
         protected override void OnUpdate()
@@ -393,11 +399,11 @@ namespace ODM_AddIn
             ILayerFile layerFile = new LayerFileClass();
             layerFile.Open(layerPath);
             ILayer layer = layerFile.Layer;
-            ILegendInfo legendInfo = (ILegendInfo)layer;
-            // Hide the first legend group so the outline layer adds no legend entries.
-            legendInfo.get_LegendGroup(0).Visible = false;
             if (layer != null)
             {
+                ILegendInfo legendInfo = (ILegendInfo)layer;
+                // Hide the first legend group so the outline layer adds no legend entries.
+                legendInfo.get_LegendGroup(0).Visible = false;
                 map.AddLayer(layer);
             }
         }
@@ -424,6 +430,7 @@ namespace ODM_AddIn
                 frm.ShowDialog();
                 frm.Activate();
                 frm.BringToFront();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -455,6 +462,7 @@ namespace ODM_AddIn
                 frm.ShowDialog();
                 frm.Activate();
                 frm.BringToFront();
+                frm.Dispose();
             }
             else
             {
@@ -509,6 +517,7 @@ namespace ODM_AddIn
                 frm.Activate();
                 frm.ShowDialog();
                 frm.BringToFront();
+                frm.Dispose();
             }
             else
             {
@@ -540,6 +549,7 @@ namespace ODM_AddIn
                 frm.ShowDialog();
                 frm.Activate();
                 frm.BringToFront();
+                frm.Dispose();
             }
             else
             {
@@ -594,6 +604,7 @@ namespace ODM_AddIn
                 frm.ShowDialog();
                 frm.Activate();
                 frm.BringToFront();
+                frm.Dispose();
             }
             else
             {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
 using System.Diagnostics;
+using System.Globalization;
 using System.Windows.Forms;
 
 using ESRI.ArcGIS.DataSourcesFile;
@@ -181,9 +182,9 @@ namespace ODM_Code
             // Write the heading section in
             write.WriteLine("ncols         " + width);
             write.WriteLine("nrows         " + height);
-            write.WriteLine("xllcorner     " + minX);
-            write.WriteLine("yllcorner     " + minY);
-            write.WriteLine("cellsize      " + cellSize);
+            write.WriteLine("xllcorner     " + minX.ToString(CultureInfo.InvariantCulture));
+            write.WriteLine("yllcorner     " + minY.ToString(CultureInfo.InvariantCulture));
+            write.WriteLine("cellsize      " + cellSize.ToString(CultureInfo.InvariantCulture));
             write.WriteLine("NODATA_value  " + "-9999");
 
             // Initiate raster data manipulation objects
@@ -219,10 +220,9 @@ namespace ODM_Code
                         {
                             rValue = -9999;
                         }
-                        // Values are written with the current culture and a trailing space before
-                        // each line break. In cultures that use a comma decimal separator, the
-                        // header and cell values contain commas.
-                        write.Write(rValue.ToString() + " ");
+                        // Values are written with a '.' decimal point whatever the culture, and a
+                        // trailing space before each line break.
+                        write.Write(Convert.ToString(rValue, CultureInfo.InvariantCulture) + " ");
                     }
                     write.Write("\n");
                 }
@@ -1267,6 +1267,10 @@ namespace ODM_Code
             {
                 MessageBox.Show(e.Message, "Exception in getTreatGrid");
                 Trace.WriteLine(e.Message, "GetTreatGrid");
+                // A partly read grid would give a wrong schedule raster.
+                pTreatGrid.Close();
+                headread.Close();
+                throw;
             }
 
             pTreatGrid.Close();
@@ -1437,8 +1441,8 @@ namespace ODM_Code
                     if (oldInt != 0)
                     {
                         // A repeated non-zero key makes Add throw ArgumentException. The catch
-                        // shows the message and returns the entries read so far. Rows whose first
-                        // column is 0 are left out.
+                        // shows the message and throws it on. Rows whose first column is 0 are
+                        // left out.
                         outIntRP.Add(oldInt, newProjId);
                     }
                 }
@@ -1446,6 +1450,9 @@ namespace ODM_Code
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                // A partly read mapping would give wrong schedules and cost totals.
+                outIntRead.Close();
+                throw;
             }
 
             outIntRead.Close();
@@ -1788,7 +1795,7 @@ namespace ODM_Code
             IDataset layerData = (IDataset)pLayer;
             string scenPath = layerData.Workspace.PathName;
             string upPath = scenPath.Substring(0, scenPath.LastIndexOf("\\"));
-            string gEarthFolder = upPath + "gEarth";
+            string gEarthFolder = upPath + "\\gEarth";
             string outPath = gEarthFolder + "\\" + layerData.Name;
 
             // Check if the gEarth folder exists

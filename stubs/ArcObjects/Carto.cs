@@ -45,6 +45,7 @@ namespace ESRI.ArcGIS.Carto
     public interface IGroupLayer : ILayer
     {
         void Add(ILayer layer);
+        void Delete(ILayer layer);
     }
 
     public interface IRasterRenderer
@@ -159,6 +160,11 @@ namespace ESRI.ArcGIS.Carto
             Layers.Add(layer);
         }
 
+        public void Delete(ILayer layer)
+        {
+            Layers.Remove(layer);
+        }
+
         public ILayer get_Layer(int index)
         {
             return Layers[index];
@@ -205,10 +211,13 @@ namespace ESRI.ArcGIS.Carto
             get { return raster != null && raster.FilePath != null ? Path.GetFileName(raster.FilePath.Replace('\\', '/')) : Name; }
         }
 
-        /// <summary>The raster's folder, or the temporary folder for a raster held only in memory.</summary>
+        /// <summary>
+        /// The raster's folder, written as its path was (a Windows path keeps its backslashes), or
+        /// the temporary folder for a raster held only in memory.
+        /// </summary>
         public IWorkspace Workspace
         {
-            get { return new Workspace(raster != null && raster.FilePath != null ? Path.GetDirectoryName(raster.FilePath.Replace('\\', '/')) : Path.GetTempPath()); }
+            get { return new Workspace(raster != null && raster.FilePath != null ? raster.FilePath.Substring(0, raster.FilePath.LastIndexOfAny(new[] { '\\', '/' })) : Path.GetTempPath()); }
         }
 
         internal override IEnvelope Extent

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -40,7 +41,10 @@ namespace ODM.Tests
         public static MainForm Window { get { return window; } }
         public static MapClass Map { get { return window.Host.Document.FocusMap; } }
 
-        /// <summary>Runs a test body on the UI thread with the host started and the drive reset.</summary>
+        /// <summary>
+        /// Runs a test body on the UI thread with the host started and the drive reset; a culture
+        /// that the body sets lasts until it ends.
+        /// </summary>
         public static void Run(Action body)
         {
             Exception failure = null;
@@ -48,6 +52,7 @@ namespace ODM.Tests
             {
                 work.Add(() =>
                 {
+                    CultureInfo culture = Thread.CurrentThread.CurrentCulture;
                     try
                     {
                         Reset();
@@ -57,6 +62,7 @@ namespace ODM.Tests
                     {
                         failure = ex;
                     }
+                    Thread.CurrentThread.CurrentCulture = culture;
                     done.Set();
                 });
                 done.Wait();

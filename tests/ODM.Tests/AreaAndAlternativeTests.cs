@@ -78,6 +78,24 @@ namespace ODM.Tests
         }
 
         [Fact]
+        public void AlternativeSetupNumbersTheNewAlternativeAfterTheHighest()
+        {
+            Run(() =>
+            {
+                Choose("");
+                Directory.Move(Input + "/S1_NA", Input + "/S5_NA");
+                Directory.CreateDirectory(Input + "/Shapes");
+                Click("Alternative Setup", f =>
+                {
+                    Type(f, "nameTextBox", "Burn");
+                    Press(f, "createButton");
+                }, Ok);
+
+                Assert.True(Directory.Exists(Input + "/S6_Burn"));
+            });
+        }
+
+        [Fact]
         public void AlternativeSetupRefusesAnEmptyName()
         {
             Run(() =>

@@ -1,9 +1,11 @@
+using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using ESRI.ArcGIS.Carto;
+using ODM_Code;
 using ODM_Code.Forms;
 using Xunit;
 using static ODM.Tests.AddInHost;
@@ -26,19 +28,35 @@ namespace ODM.Tests
             {
                 Choose("S2_Thin");
                 Click("Add OptFuels Data", RasterTests.AddData(""), Ok, Ok);
+                // A fire group named by the user, starting with the word and a three-digit number.
+                Map.get_Layer(3).Name = "Fire 100";
+                ILayer arrival = ((ICompositeLayer)((ICompositeLayer)Map.get_Layer(3)).get_Layer(1)).get_Layer(0);
 
-                Click("Write Google Earth", f =>
+                Action<Form> export = f =>
                 {
                     CheckedListBox list = Find<CheckedListBox>(f, "checkBoxList");
-                    list.SetItemChecked(list.Items.IndexOf("Fire 1 : Treatment (2) Arrival Time, Period 1"), true);
+                    list.SetItemChecked(list.Items.IndexOf("Fire 100 : Treatment (2) Arrival Time, Period 1"), true);
                     Field<FolderBrowserDialog>(f, "folderBrowserDiag").SelectedPath = "C:\\kmz";
                     Press(f, "exportButton");
-                }, d => d.DialogResult = DialogResult.Cancel, Ok);
+                };
 
-                XElement box = XDocument.Parse(Kml(Drive + "/kmz/Fire_1__Treatment_(2)_Arrival_Time_Period_1.kmz")).Descendants().Single(e => e.Name.LocalName == "LatLonBox");
+                // Cancelling the folder choice exports nothing.
+                Click("Write Google Earth", f =>
+                {
+                    export(f);
+                    f.Close();
+                }, d => d.DialogResult = DialogResult.Cancel);
+                Assert.False(Directory.Exists(Drive + "/kmz"));
+                Click("Write Google Earth", export, Ok, Ok);
+
+                XElement box = XDocument.Parse(Kml(Drive + "/kmz/Fire_100__Treatment_(2)_Arrival_Time_Period_1.kmz")).Descendants().Single(e => e.Name.LocalName == "LatLonBox");
                 double north = (double)box.Elements().Single(e => e.Name.LocalName == "north"), west = (double)box.Elements().Single(e => e.Name.LocalName == "west");
                 Assert.InRange(north, 59.2, 59.4);
                 Assert.InRange(west, -88.1, -87.9);
+
+                // The older export helper writes into gEarth beside the folder of the layer's grid.
+                new rUtils().ExportWorker(arrival);
+                Assert.True(File.Exists(Input + "/S2_Thin/gEarth/arrivaltime2_1_1.txt.kmz"));
             });
         }
 

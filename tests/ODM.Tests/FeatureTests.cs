@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.DataSourcesFile;
 using ESRI.ArcGIS.Geodatabase;
@@ -27,6 +29,9 @@ namespace ODM.Tests
                 // The example's units with a 7th that overlaps the mask and touches its edge elsewhere.
                 foreach (string file in Directory.GetFiles(Path.Combine(Repository(), "tests/ODM.Tests/data"), "treat.*"))
                     File.Copy(file, Area + "/base/" + Path.GetFileName(file), true);
+                // A slope with a fraction, on a machine whose numbers take a decimal comma.
+                File.WriteAllText(Area + "/base/slope.txt", Lines(Area + "/base/slope.txt").Replace("26 8 3", "26 8.5 3"));
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                 foreach (string file in new[] { "mask.shp", "treat.shp", "aspect.txt", "elevation.txt", "slope.txt", "treatgrid.txt" })
                     Window.AddData(Area + "/base/" + file);
 
@@ -50,7 +55,8 @@ namespace ODM.Tests
                 string[] grid = File.ReadAllLines(Input + "/treatgrid.txt");
                 Assert.Equal(new[] { "ncols         4", "nrows         2", "xllcorner     500000", "yllcorner     4000000", "cellsize      30" }, grid.Take(5));
                 Assert.Equal(new[] { "1 1 2 2 ", "3 3 4 4 " }, grid.Skip(6));
-                Assert.True(File.Exists(Input + "/slope.img") && File.Exists(Input + "/slope.txt"));
+                Assert.True(File.Exists(Input + "/slope.img"));
+                Assert.Equal(new[] { "16 34 26 8.5 ", "29 42 37 33 " }, File.ReadAllLines(Input + "/slope.txt").Skip(6));
             });
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.DataSourcesRaster;
@@ -103,6 +104,40 @@ namespace ODM.Tests
                 Click("Add OptFuels Data", AddData("2"), Ok, Ok);
                 ILayer cached = ((ICompositeLayer)((ICompositeLayer)Layer("S2_Thin Fire 1")).get_Layer(1)).get_Layer(0);
                 Assert.Equal(Grid(gis + "arrivaltime2_1_1.tif"), Cells(cached));
+
+                // Iteration 0 treats unit 1 alone: added without clearing the map, its schedule is
+                // its own, not the cached one, and the fire group keeps one child of each name.
+                File.WriteAllText(Input + "/S2_Thin/results/Out_Int_RP_0.txt", "CUT_UN_ID\tINT_RP\tINT_PRJ_ID\tSELECTED\n1\t1\t2\t1\n");
+                Click("Add OptFuels Data", f =>
+                {
+                    Find<CheckBox>(f, "chkClearMap").Checked = false;
+                    AddData("0")(f);
+                }, Ok, Ok);
+                Assert.Equal(new[] { "No Action", "Treatment (0)", "Treatment (2)" }, Children(Layer("S2_Thin Fire 1")).OrderBy(n => n));
+                Assert.Equal(2, Cells(Layer("S2_Thin Treatment Period")).Count(c => !double.IsNaN(c)));
+            });
+        }
+
+        [Fact]
+        public void AddOptFuelsDataAddsTheIgnitionOfTheCheckedFiresOnly()
+        {
+            Run(() =>
+            {
+                Choose("S2_Thin");
+                string alternative = Input + "/S2_Thin/";
+                File.Copy(alternative + "results/arrivaltime0_1_1.txt", alternative + "results/arrivaltime0_2_1.txt");
+                File.WriteAllText(alternative + "inputfile2.asc", Lines(alternative + "inputfile1.asc").Replace("ignition1", "ignition2"));
+                foreach (string file in Directory.GetFiles(Input, "ignition1.*"))
+                    File.Copy(file, file.Replace("ignition1", "ignition2"));
+
+                Click("Add OptFuels Data", f =>
+                {
+                    Check(f, "fire2CheckBox");
+                    Check(f, "period1CheckBox");
+                    Find<Button>(f, "btnAddData").PerformClick();
+                }, Ok, Ok);
+
+                Assert.Equal(new[] { "ignition2", "S2_Thin Fire 2" }, Enumerable.Range(0, Map.LayerCount).Select(i => Map.get_Layer(i).Name));
             });
         }
 
@@ -159,6 +194,46 @@ namespace ODM.Tests
                 double[] difference = Pairs(Grid(Input + "/S2_Thin/results/arrivaltime2_1_1.txt"), Grid(Input + "/S1_NA/results/arrivaltime0_1_1.txt"), (a, b) => a - b);
                 Assert.Equal(difference, Cells(Layer("Arrival Time Comparison")));
                 Assert.Equal(difference.Select(d => (double)Math.Sign(d)), Cells(Layer("Arrival Time Binary Comparison")));
+            });
+        }
+
+        [Fact]
+        public void ComparisonStopsWithoutALayerWhenItsInputOrCalculationFails()
+        {
+            Run(() =>
+            {
+                Choose("S2_Thin");
+                Cache("S2_Thin");
+                Cache("S1_NA");
+                Window.AddData(Input + "/treatgrid.txt");
+                // One grid of each comparison has another size than its partner.
+                string small = "ncols 1\nnrows 1\nxllcorner 500000\nyllcorner 4000000\ncellsize 30\nNODATA_value -9999\n5\n";
+                File.WriteAllText(Input + "/S1_NA/results/gis/arrivaltime0_1_1.tif", small);
+                File.WriteAllText(Input + "/S2_Thin/results/gis/nodeflamelength0_1_1.tif", small);
+
+                List<string> messages = Click("Comparison", f =>
+                {
+                    Find<TabControl>(f, "tabControl1").SelectedIndex = 2;
+                    Pick(f, "nflrAlternativeBox", "S2_Thin");
+                    Type(f, "nflrFireBox", "1");
+                    Type(f, "nflrPeriodBox", "1");
+                    Press(f, "button1");
+                    Assert.Equal(1, Map.LayerCount);
+                    Type(f, "nflrThresholdBox", "4");
+                    Press(f, "button1");
+
+                    Find<TabControl>(f, "tabControl1").SelectedIndex = 0;
+                    Pick(f, "altComBox1", "S2_Thin");
+                    Pick(f, "altComBox2", "S1_NA");
+                    foreach (string box in new[] { "useBestSol1", "useBestSol2", "checkCmpAt" })
+                        Check(f, box);
+                    Press(f, "button1");
+                    f.Close();
+                }, Ok, Ok, Ok, Ok);
+
+                Assert.Equal(new[] { "Comparison Input Error: You must input a numeric threshold.", "Comparison Calculation Error: The rasters differ in size.",
+                    "Solution Values: 2 | 0", "Comparison Calculation Error: The rasters differ in size." }, messages);
+                Assert.Equal(0, Map.LayerCount);
             });
         }
 
@@ -229,6 +304,8 @@ namespace ODM.Tests
             Run(() =>
             {
                 Directory.CreateDirectory(Drive + "/out");
+                // Numbers keep their decimal point on a machine whose numbers take a comma.
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                 Click("ASCII Dump", f =>
                 {
                     Type(f, "rasterTextBox", InputC + "\\S2_Thin\\results\\arrivaltime0_1_2.txt");

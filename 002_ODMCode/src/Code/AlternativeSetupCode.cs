@@ -24,7 +24,7 @@ namespace ODM_Code.Code
         }
         /// <summary>
         /// Creates "S&lt;n&gt;_&lt;name&gt;" under inputPath, copies only the top-level files into
-        /// it, then adds a results folder. For example, with two S folders present and the name
+        /// it, then adds a results folder. For example, with S1 and S2 present and the name
         /// "thin", the folder is S3_thin.
         /// </summary>
         public void CopyNeededFiles(String dbfPath, String inputPath, String newScenarioName)
@@ -82,9 +82,17 @@ namespace ODM_Code.Code
         {
             String[] directories = System.IO.Directory.GetDirectories(inputPath, "S*");
 
-            // The number is the folder count plus one, so gaps are not reused. With S1 and S3
-            // present the result is 3.
-            return directories.Length+1;
+            // The number follows the highest "S<n>_" alternative, so gaps are not reused and other
+            // folders starting with S are not counted. With S1 and S3 present the result is 4.
+            int next = 1;
+            foreach (String d in directories)
+            {
+                String[] split = d.Split('\\', '/');
+                int number;
+                if (Int32.TryParse(split[split.Length - 1].Substring(1).Split('_')[0], out number) && number >= next)
+                    next = number + 1;
+            }
+            return next;
         }
         /// <summary>
         /// A null results path defaults to inputPath\results, which is created if missing. The file

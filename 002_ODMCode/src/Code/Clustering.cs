@@ -94,14 +94,15 @@ namespace ODM_Code.Code
                 currID = enumIDs.Next();
             }
 
-            // With no ids only the leading ";" is left, and it is reset to empty.
+            // With no ids only the leading ";" is left, and it is reset to empty; otherwise the outer
+            // separators are cut off, so ";4;7;" gives "4;7".
             if (neighbors == ";")
             {
                 neighbors = "";
             }
             else
             {
-                neighbors = neighbors.Substring(2, neighbors.Length - 2);
+                neighbors = neighbors.Substring(1, neighbors.Length - 2);
             }
 
             WriteClusterFile();

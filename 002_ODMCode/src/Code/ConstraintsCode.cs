@@ -192,14 +192,15 @@ namespace ODM_Code.Code
 
             if (System.IO.File.Exists(scenarioPath))
             {
-                StreamReader sin = new StreamReader(scenarioPath);
-                string line = sin.ReadLine();
-                line = sin.ReadLine();
-                string[] fields = line.Split('\t'); 
-                // The second line holds the period count in its fourth tab-separated field. The
-                // first line is skipped as a header.
-                count = Int32.Parse(fields[3]);
-                sin.Close();
+                using (StreamReader sin = new StreamReader(scenarioPath))
+                {
+                    string line = sin.ReadLine();
+                    line = sin.ReadLine();
+                    string[] fields = line.Split('\t'); 
+                    // The second line holds the period count in its fourth tab-separated field. The
+                    // first line is skipped as a header.
+                    count = Int32.Parse(fields[3]);
+                }
             }
 
             // Stays 0 when Scenarios.txt is absent, and then the generator creates no constraints.
@@ -216,32 +217,33 @@ namespace ODM_Code.Code
 
             if (System.IO.File.Exists(alternativeConsPath))
             {
-                StreamReader sin = new StreamReader(alternativeConsPath);
-                // Skips the header line that WriteConstraints writes.
-                string line = sin.ReadLine();
-                while (!sin.EndOfStream)
+                using (StreamReader sin = new StreamReader(alternativeConsPath))
                 {
-                    line = sin.ReadLine();
-                    string[] fields = line.Split('\t');
-                    Constraint tmp = new Constraint();
-                    tmp.rowId = Int32.Parse(fields[0]);
-                    tmp.name = fields[1];
-                    tmp.lowLimit = float.Parse(fields[2]);
-                    tmp.uppLimit = float.Parse(fields[3]);
-                    tmp.period = Int32.Parse(fields[4]);    
-                    tmp.weight = float.Parse(fields[5]);
-                    // The columns follow the order of the header in WriteConstraints. float.Parse
-                    // and ToString both use the current culture, so the file reads back as written
-                    // only under the same number format.
-                    tmp.rel = fields[6];
+                    // Skips the header line that WriteConstraints writes.
+                    string line = sin.ReadLine();
+                    while (!sin.EndOfStream)
+                    {
+                        line = sin.ReadLine();
+                        string[] fields = line.Split('\t');
+                        Constraint tmp = new Constraint();
+                        tmp.rowId = Int32.Parse(fields[0]);
+                        tmp.name = fields[1];
+                        tmp.lowLimit = float.Parse(fields[2]);
+                        tmp.uppLimit = float.Parse(fields[3]);
+                        tmp.period = Int32.Parse(fields[4]);    
+                        tmp.weight = float.Parse(fields[5]);
+                        // The columns follow the order of the header in WriteConstraints. float.Parse
+                        // and ToString both use the current culture, so the file reads back as written
+                        // only under the same number format.
+                        tmp.rel = fields[6];
 
-                    constraintList.Add(tmp);
+                        constraintList.Add(tmp);
 
-                    // Keeps the id counter in step with the rows loaded, matching the spacing used
-                    // by the generator.
-                    runningRowID -= 2;
+                        // Keeps the id counter in step with the rows loaded, matching the spacing used
+                        // by the generator.
+                        runningRowID -= 2;
+                    }
                 }
-                sin.Close();
                 return true;
             }
             else

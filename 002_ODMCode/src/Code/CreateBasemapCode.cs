@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
@@ -91,7 +92,7 @@ namespace ODM_Code.Code
         public void ProcessData()
         {
             // The feature clip runs first and writes treat.shp into the project folder. If it
-            // fails, only a trace message is written and the rasters are still processed.
+            // fails, its error is traced and thrown on before anything else is processed.
             ClipFeatures();
             UpdateAcresInFeature();
 
@@ -188,9 +189,11 @@ namespace ODM_Code.Code
             }
             catch (Exception err)
             {
-                // Failure is only traced, and treatmentFeatureClass then keeps pointing at the
-                // source layer.
-                Trace.WriteLine(err.Message);            }
+                // The failure is traced and thrown on, so nothing is written over the source
+                // layer's acres and the caller learns of it.
+                Trace.WriteLine(err.Message);
+                throw;
+            }
 
             
         }
@@ -319,9 +322,9 @@ namespace ODM_Code.Code
             System.IO.StreamWriter file = new System.IO.StreamWriter(pathFolder);
             file.WriteLine("ncols         " + numCols.ToString());
             file.WriteLine("nrows         " + numRows.ToString());
-            file.WriteLine("xllcorner     " + xLLCorner.ToString());
-            file.WriteLine("yllcorner     " + yLLCorner.ToString());
-            file.WriteLine("cellsize      " + rasterCellSize.ToString());
+            file.WriteLine("xllcorner     " + xLLCorner.ToString(CultureInfo.InvariantCulture));
+            file.WriteLine("yllcorner     " + yLLCorner.ToString(CultureInfo.InvariantCulture));
+            file.WriteLine("cellsize      " + rasterCellSize.ToString(CultureInfo.InvariantCulture));
             file.WriteLine("NODATA_value  -9999");
 
             IRaster2 rasterInQuestion = (IRaster2)rasterToExport;
@@ -356,7 +359,7 @@ namespace ODM_Code.Code
                         if (Convert.ToDouble(pixelVal) == Convert.ToDouble(noDataValue))
                             pixelVal = -9999;                        
                         
-                        file.Write(pixelVal.ToString() + " ");
+                        file.Write(Convert.ToString(pixelVal, CultureInfo.InvariantCulture) + " ");
                     }
                     file.Write("\n");
                 }

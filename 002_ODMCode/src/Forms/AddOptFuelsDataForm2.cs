@@ -213,8 +213,8 @@ namespace ODM_Code.Forms{
             //get the iteration to use and give error about the iteration if there was one
             int iter = 0;
             // A blank box means the best solution in the results folder is used. If that lookup
-            // throws FileLoadException the handler returns with only a trace and no message to the
-            // user.
+            // cannot read SimulatedAnnealing.txt it shows why and throws an IOException, and the
+            // handler returns.
             if (iterationBox.Text.Equals(""))
             {
                 try
@@ -222,7 +222,7 @@ namespace ODM_Code.Forms{
                     iter = this.ru.GetBestSolutionNum(resPath);
                     MessageBox.Show("Using iteration " + iter, "Best Treatment Found!");
                 }
-                catch (FileLoadException ex)
+                catch (IOException ex)
                 {
                     Trace.WriteLine(ex.Message);
                     return;
@@ -554,8 +554,12 @@ namespace ODM_Code.Forms{
             //test for treatment schedule
             if (this.treatSchedBox.Checked)
             {
-                // Only IndexOutOfRangeException is handled for the schedule rasters; any other
-                // exception leaves the handler with the progress form still open.
+                // The cached schedule rasters, which the Scenario Report reads, hold the best
+                // solution's schedule; another iteration's is built afresh and not cached.
+                bool cacheSchedule = iterationBox.Text.Equals("");
+
+                // IndexOutOfRangeException is reported here; any other exception closes the
+                // progress form and leaves the handler.
                 try
                 {
                     gdbFilename = treatPeriod + rasterExtension;
@@ -564,7 +568,7 @@ namespace ODM_Code.Forms{
                     gdbFilepath = resPath + "\\TR_period.txt";
                     renderLabel = comboBox1.Text + " Treatment Period";
 
-                    if (System.IO.File.Exists(gisLayerFolder + gdbFilename))
+                    if (cacheSchedule && System.IO.File.Exists(gisLayerFolder + gdbFilename))
                     {
                         rasterToLoad = this.eru.returnRaster(gisLayerFolder + gdbFilename);
                         rasterLayer = ru.PrepRasterForMap(rasterToLoad, treatPeriodLyr, renderLabel);
@@ -584,7 +588,10 @@ namespace ODM_Code.Forms{
                         this.ru.IntPrjIdLookup(resPath, iter, true);
                         rasterToLoad = ru.AddDataFormMakeRaster(gdbFilepath, eru);
                         rasterLayer = ru.PrepRasterForMap(rasterToLoad, treatPeriodLyr, renderLabel);
-                        ru.AddDataFormSaveRaster(rasterToLoad, gdbFilename, ws, rasterExtension);
+                        if (cacheSchedule)
+                        {
+                            ru.AddDataFormSaveRaster(rasterToLoad, gdbFilename, ws, rasterExtension);
+                        }
                         rasterLayer.Visible = false;
                         legendInfo = (ILegendInfo)rasterLayer;
                         legendInfo.get_LegendGroup(0).Visible = false;
@@ -598,6 +605,11 @@ namespace ODM_Code.Forms{
                     MessageBox.Show("Index out of range.\nMake sure the correct 54.dbf is being used.\n\n" + ex.Message,
                         "Exception in Treatment Regime", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
+                catch (Exception)
+                {
+                    pf.Close();
+                    throw;
+                }
                 
                 pf.StepBar();
 
@@ -607,7 +619,7 @@ namespace ODM_Code.Forms{
                     gdbFilepath = resPath + "\\TR_regime.txt";
                     renderLabel = comboBox1.Text + " Treatment Regime";
 
-                    if (System.IO.File.Exists(gisLayerFolder + gdbFilename))
+                    if (cacheSchedule && System.IO.File.Exists(gisLayerFolder + gdbFilename))
                     {
                         rasterToLoad = this.eru.returnRaster(gisLayerFolder + gdbFilename);
                         rasterLayer = ru.PrepRasterForMap(rasterToLoad, treatRegimeLyr, renderLabel);
@@ -625,7 +637,10 @@ namespace ODM_Code.Forms{
                         this.ru.IntPrjIdLookup(resPath, iter, false);
                         rasterToLoad = ru.AddDataFormMakeRaster(gdbFilepath, eru);
                         rasterLayer = ru.PrepRasterForMap(rasterToLoad, treatRegimeLyr, renderLabel);
-                        ru.AddDataFormSaveRaster(rasterToLoad, gdbFilename, ws, rasterExtension);
+                        if (cacheSchedule)
+                        {
+                            ru.AddDataFormSaveRaster(rasterToLoad, gdbFilename, ws, rasterExtension);
+                        }
                         rasterLayer.Visible = false;
                         legendInfo = (ILegendInfo)rasterLayer;
                         legendInfo.get_LegendGroup(0).Visible = false;
@@ -638,6 +653,11 @@ namespace ODM_Code.Forms{
                 {
                     MessageBox.Show("Index out of range.\nMake sure the correct 54.dbf is being used.\n\n" + ex.Message,
                         "Exception in Treatment Regime", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                catch (Exception)
+                {
+                    pf.Close();
+                    throw;
                 }
 
                 pf.StepBar();
@@ -656,6 +676,10 @@ namespace ODM_Code.Forms{
                 //add an ignition file for each fire added
                 for (int i = 1; i <= int.Parse(fireVal); i++)
                 {
+                    if (!fireCheckBoxList[i - 1].Checked)
+                    {
+                        continue;
+                    }
                     try
                     {
                        string ignitionPath = ru.GetIgnitionFilePath(comboBox1.Text, i.ToString());
@@ -940,8 +964,9 @@ namespace ODM_Code.Forms{
         }
 
         /// <summary>
-        /// Reuses a "No Action" child of the fire group when one exists, otherwise creates it. A
-        /// reused group keeps the layers it already holds and new layers are appended.
+        /// Reuses a "No Action" child of the fire group when one exists, taken out of the group so
+        /// the caller adds it back once, otherwise creates it. A reused group keeps the layers it
+        /// already holds and new layers are appended.
         /// </summary>
         private IGroupLayer getNoActionGroup(IGroupLayer fireGroupLayer)
         {
@@ -954,7 +979,7 @@ namespace ODM_Code.Forms{
                     ILayer childLayer = checkGroup.get_Layer(i);
                     if (childLayer.Name.Equals("No Action"))
                     {
-                        map.DeleteLayer(childLayer);
+                        fireGroupLayer.Delete(childLayer);
                         return (IGroupLayer)childLayer;
                     }
                 }
@@ -981,7 +1006,7 @@ namespace ODM_Code.Forms{
                     ILayer childLayer = checkGroup.get_Layer(i);
                     if (childLayer.Name.Equals(treatmentName))
                     {
-                        map.DeleteLayer(childLayer);
+                        fireGroupLayer.Delete(childLayer);
                         return (IGroupLayer)childLayer;
                     }
                 }
@@ -1102,8 +1127,8 @@ namespace ODM_Code.Forms{
             //self-like run has no existing treatment schedule to offer
             isMatRun = false;
 
-            // If the z-run lookup throws, the method returns here and every output box stays
-            // enabled; the S1_NA and z-run rules below then do not apply.
+            // If the z-run lookup throws, the alternative is taken as no z-run; the S1_NA rule
+            // below still applies.
             try
             {
                 //get the z-run info first
@@ -1111,7 +1136,6 @@ namespace ODM_Code.Forms{
             }
             //just a way to catch no z-run, this should still be able to enable checkboxes
             catch {
-                return;
             }
 
             // S1_NA offers no treatment outputs, so all treatment boxes and the schedule are

@@ -163,8 +163,8 @@ namespace ODM_Code.Forms {
         }
 
         /// <summary>
-        /// Returns true whenever it returns. Int32.Parse throws FormatException if either period is
-        /// not an integer, and both periods are parsed on every call whatever the alternative.
+        /// Returns false, with a message, when either period is not an integer; both periods are
+        /// checked on every call whatever the alternative.
         /// </summary>
         private bool checkUserInput(string resultsFolder, int alternative)
         {
@@ -178,8 +178,12 @@ namespace ODM_Code.Forms {
                 string text1 = (fireBox2.Text);
             }
 
-            int per1 = Int32.Parse(periodBox1.Text);
-            int per2 = Int32.Parse(periodBox2.Text);
+            int per1, per2;
+            if (!Int32.TryParse(periodBox1.Text, out per1) || !Int32.TryParse(periodBox2.Text, out per2))
+            {
+                MessageBox.Show("You must input a whole number for each period.", "Comparison Input Error");
+                return false;
+            }
 
 
             return true;
@@ -331,8 +335,10 @@ namespace ODM_Code.Forms {
                     }
                     catch (Exception ex)
                     {
+                        // Like a missing file, a failed difference ends the run.
                         MessageBox.Show(ex.Message, "Comparison Calculation Error");
                         System.Diagnostics.Trace.WriteLine(ex.Message, "Minus Function");
+                        return;
                     }
                     diffRaster = eru.calcStatsAndHist(diffRaster);
                     eru.buildVat(diffRaster);
@@ -434,6 +440,15 @@ namespace ODM_Code.Forms {
             string resultsGISPath = inputPath + @"\" + nflrAlternativeBox.Text + @"\results\gis\";
             string currentDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
+            // The threshold is read before the temp folder and the map are cleared, so a run
+            // refused for an empty or non-numeric threshold changes nothing.
+            float threshold;
+            if (!float.TryParse(nflrThresholdBox.Text, out threshold))
+            {
+                MessageBox.Show("You must input a numeric threshold.", "Comparison Input Error");
+                return;
+            }
+
             //clear temp
             ru.ClearTemp();
 
@@ -453,11 +468,6 @@ namespace ODM_Code.Forms {
             // period; only the other raster follows the best solution.
             string nodeFlamelengthDiffString = resultsGISPath + "nodeflamelength0_" + nflrFireBox.Text + "_" + nflrPeriodBox.Text + ".tif";
             string nflrRasterLayerName = "Node Flamelength Diff Reclass";
-
-            // float.Parse uses the current culture and throws FormatException on an empty or
-            // non-numeric threshold. By this point the temp folder and, if selected, the map have
-            // already been cleared.
-            float threshold = float.Parse(nflrThresholdBox.Text);
 
             IRaster nodeFlamelengthRaster = null;
             IRaster nodeFlamelengthDiffRaster = null;
@@ -497,6 +507,7 @@ namespace ODM_Code.Forms {
             {
                 MessageBox.Show(ex.Message, "Comparison Calculation Error");
                 System.Diagnostics.Trace.WriteLine(ex.Message, "No Action Threshold Function");
+                return;
             }
             
             diffRaster = eru.calcStatsAndHist(diffRaster);

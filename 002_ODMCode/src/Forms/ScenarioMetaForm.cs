@@ -63,8 +63,8 @@ namespace ODM_Code.Forms
             if (newMetaFile)
             {
                 //Create a new report text file and write the header date.
-                reportTextName = resultsPath + "\\" + "Report_" + System.DateTime.Now.ToString("yyMMdd_hhmmss") + ".txt";
-                // The name is "Report_" plus a two-digit year, month, day, then 12-hour clock
+                reportTextName = resultsPath + "\\" + "Report_" + System.DateTime.Now.ToString("yyMMdd_HHmmss") + ".txt";
+                // The name is "Report_" plus a two-digit year, month, day, then 24-hour clock
                 // hours, minutes and seconds. An existing file of the same name is overwritten.
                 sw = new System.IO.StreamWriter(reportTextName, false, System.Text.Encoding.ASCII);
                 sw.WriteLine("OptFuels Report");
@@ -235,6 +235,7 @@ namespace ODM_Code.Forms
         private void updateAreaConstraints(bool writeNewDocument)
         {
             List<String> listData = ru.Meta_getAreaConstraints(this.alternativePath);
+            dataGridView1.Rows.Clear();
 
             if (writeNewDocument)
             {
@@ -246,9 +247,8 @@ namespace ODM_Code.Forms
             foreach(String aLine in listData)
             {
                 String[] segLine = aLine.Split(new char[] { '\t' });
-                // Rows are only appended here. The grid is emptied only when the selected
-                // alternative changes, so generating again for the same alternative adds the rows
-                // again.
+                // The grid was emptied above, so generating again for the same alternative shows
+                // its rows once.
                 dataGridView1.Rows.Add(segLine);
 
                 if (writeNewDocument)
@@ -358,13 +358,20 @@ namespace ODM_Code.Forms
             printScenDataDialog.Document = printScenDataDocument;
             DialogResult dr = printScenDataDialog.ShowDialog();
             // document_PrintPage reads from sr, so it must be open before Print. Print returns
-            // only after every page has been produced, so it is closed afterwards.
+            // only after every page has been produced, so it is closed afterwards, or when Print
+            // fails.
             sr = new System.IO.StreamReader(reportTextName);
-            if (dr == System.Windows.Forms.DialogResult.OK)
+            try
             {
-                printScenDataDocument.Print();
+                if (dr == System.Windows.Forms.DialogResult.OK)
+                {
+                    printScenDataDocument.Print();
+                }
             }
-            sr.Close();
+            finally
+            {
+                sr.Close();
+            }
         }
 
         //Produce a page of the report to print. Loops until all text has been printed.
@@ -416,6 +423,8 @@ namespace ODM_Code.Forms
                 e.HasMorePages = false;
             }
 
+            tFontHeader.Dispose();
+            tFontNormal.Dispose();
         }
 
         private void alternativeSelectBox_SelectedIndexChanged(object sender, EventArgs e)

@@ -56,8 +56,8 @@ namespace ODM_Code.Forms
                     return;
                 }
                 layerName = map.get_Layer(i).Name;
-                // Names shorter than 2 characters make Substring throw during Load.
-                String layerType = layerName.Substring(0, 2);
+                // A name shorter than 2 characters is compared whole.
+                String layerType = layerName.Length < 2 ? layerName : layerName.Substring(0, 2);
 
                 // The comparison is case-sensitive: only "NA" counts as no-action, and only "TR"
                 // or "Tr" as treatment. "na" or "tR" fall into Other.
@@ -251,10 +251,12 @@ namespace ODM_Code.Forms
         {
             view.Refresh();
             // Turn off all layers
+            bool[] wasVisible = new bool[map.LayerCount];
             for (int k = 0; k <= map.LayerCount - 1; k++)
             {
                 // Hides every map layer, not only listed ones, so each export sees just the layer
-                // it switches on.
+                // it switches on; each is shown again as it was once the export ends.
+                wasVisible[k] = map.get_Layer(k).Visible;
                 map.get_Layer(k).Visible = false;
             }
             //------------Constructing progress bar
@@ -318,6 +320,8 @@ namespace ODM_Code.Forms
                     this.map.get_Layer(layerIndex).Visible = false;
                     pf.StepBar();
                 }
+                // Shown only when every checked layer was exported
+                MessageBox.Show("Export Done.", "KMZ Export");
             }
             catch (Exception error)
             {
@@ -329,7 +333,10 @@ namespace ODM_Code.Forms
             //*************** finish writing KML.
             //wrap up progress bar
             pf.Close();
-            MessageBox.Show("Export Done.", "KMZ Export");
+            for (int k = 0; k < wasVisible.Length; k++)
+            {
+                map.get_Layer(k).Visible = wasVisible[k];
+            }
             // refresh output
             this.view.Refresh();
             this.Close();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 using ESRI.ArcGIS.ArcMapUI;
@@ -15,7 +16,7 @@ namespace ODM_Code.Forms
 {
     /// <summary>
     /// Lists every top-level non-group layer by name, plus the leaf layers nested under group
-    /// layers whose name contains "Fire" after its first character, and exports the checked ones
+    /// layers whose name contains "Fire", and exports the checked ones
     /// with ru.ExportToKML.
     /// </summary>
     public class WriteGoogleEarthForm2 : Form
@@ -82,27 +83,30 @@ namespace ODM_Code.Forms
 
         private void exportButton_Click(object sender, EventArgs e)
         {
+            // Allow folder selection; a cancelled dialog exports nothing
+            this.folderBrowserDiag.Description = "Select a save location for comparison and other layers.";
+            this.folderBrowserDiag.ShowNewFolderButton = true;
+            if (this.folderBrowserDiag.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+
             view.Refresh();
             // Turn off all layers
+            Dictionary<ILayer, bool> wasVisible = new Dictionary<ILayer, bool>();
             foreach (ILayer layer in this.checkBoxNameLookup.Values)
             {
-                // Only layers held in the lookup are hidden, including nested ones, and nothing
-                // turns them back on afterwards.
+                // Only layers held in the lookup are hidden, including nested ones; each is shown
+                // again as it was once the export ends.
+                wasVisible[layer] = layer.Visible;
                 layer.Visible = false;
             }
             doc.UpdateContents();
             view.Refresh();
 
-            // Allow folder selection
-            this.folderBrowserDiag.Description = "Select a save location for comparison and other layers.";
-            this.folderBrowserDiag.ShowNewFolderButton = true;
-            this.folderBrowserDiag.ShowDialog();
-
             // Construct progress bar
             String barTitle = "Exporting to Google Earth";
-            // The maximum is the number of listed items, not checked ones. With 10 listed and 3
-            // checked, the bar ends at 3 of 10.
-            ProgressForm pf = new ProgressForm(barTitle, 0, this.checkBoxList.Items.Count, 1);
+            ProgressForm pf = new ProgressForm(barTitle, 0, this.checkBoxList.CheckedItems.Count, 1);
             pf.Show();
             pf.Activate();
             pf.BringToFront();
@@ -122,6 +126,8 @@ namespace ODM_Code.Forms
                     ru.ExportToKML(layer, this.folderBrowserDiag.SelectedPath, item.ToString());
                     pf.StepBar();
                 }
+                // Shown only when every checked layer was exported
+                MessageBox.Show("Export Done.", "KMZ Export");
             }
             catch (Exception err)
             {
@@ -130,9 +136,12 @@ namespace ODM_Code.Forms
                     " :: " + err.Message, "GEarth Export");
             }
 
-            // Show export done message and refresh output view
+            // Close the progress bar, show the layers as they were and refresh output view
             pf.Close();
-            MessageBox.Show("Export Done.", "KMZ Export");
+            foreach (ILayer layer in wasVisible.Keys)
+            {
+                layer.Visible = wasVisible[layer];
+            }
             view.Refresh();
             this.Close();
         }
@@ -150,12 +159,11 @@ namespace ODM_Code.Forms
                 ICompositeLayer childLayer = (ICompositeLayer)pLayer;
 
                 // Gets name of group layer, only really uses part relating to fire.
-                if (pLayer.Name.IndexOf("Fire") > 0)
+                if (pLayer.Name.IndexOf("Fire") >= 0)
                 {
-                    // This takes "Fire" plus the next two characters: "Run Fire 25 grids" gives
-                    // "Fire 25", and "Fire 100" gives "Fire 1". Fewer than 6 characters from the
-                    // match throws ArgumentOutOfRangeException.
-                    string groupLayerName = pLayer.Name.Substring(pLayer.Name.IndexOf("Fire"), 6); // i.e Fire 25
+                    // This takes "Fire" and the number after it: "Run Fire 25 grids" gives
+                    // "Fire 25", and "Fire 100" gives "Fire 100".
+                    string groupLayerName = Regex.Match(pLayer.Name, "Fire *[0-9]*").Value; // i.e Fire 25
 
                     // Recursively call handler for child layers
                     for (int i = 0; i < childLayer.Count; i++)
