@@ -28,8 +28,8 @@ namespace ODM.Tests
             {
                 Choose("S2_Thin");
                 Click("Add OptFuels Data", RasterTests.AddData(""), Ok, Ok);
-                // A fire group named by the user, starting with the word and a three-digit number.
-                Map.get_Layer(3).Name = "Fire 100";
+                // A fire group whose number has three digits.
+                Map.get_Layer(3).Name = "S2_Thin Fire 100";
                 ILayer arrival = ((ICompositeLayer)((ICompositeLayer)Map.get_Layer(3)).get_Layer(1)).get_Layer(0);
 
                 Action<Form> export = f =>
