@@ -1,6 +1,6 @@
 # Builds the add-in, its stand-ins and tests; runs the tests; starts the ArcMap stand-in with
 # the add-in. See README.md.
-ADDIN   := 001_ODMAddIn/bin/Debug
+ADDIN   := ODM_AddIn/bin/Debug
 WINPATH := $(CURDIR)/stubs/winpath/bin/libwinpath.so
 XUNIT   := $(or $(NUGET_PACKAGES),$(HOME)/.nuget/packages)/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
 # Windows paths (C:\magfire\...) resolve through the preloaded library; MONO_IOMAP makes Mono
