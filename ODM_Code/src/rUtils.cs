@@ -256,8 +256,8 @@ namespace ODM_Code
             rasName = rasName.Replace("Period ", "P");
             pExporter.ExportFileName = outPath + "\\" + rasName + ".png";
             int screenRes = 96;
-            int londonRes = 300;
-            pExporter.Resolution = londonRes;
+            int outputRes = 300;
+            pExporter.Resolution = outputRes;
 
             IColor tColor = new RgbColorClass();
             // 16777215 is 0xFFFFFF (white), so white areas of the exported view become transparent
@@ -267,10 +267,10 @@ namespace ODM_Code
             tagRECT pOutRECT = new tagRECT();
             pOutRECT.left = 0;
             pOutRECT.top = 0;
-            // londonRes / screenRes is integer division: 300 / 96 gives 3, not 3.125. The pixel
+            // outputRes / screenRes is integer division: 300 / 96 gives 3, not 3.125. The pixel
             // bounds are therefore exactly three times the export frame.
-            pOutRECT.right = view.ExportFrame.right * (londonRes / screenRes);
-            pOutRECT.bottom = view.ExportFrame.bottom * (londonRes / screenRes);
+            pOutRECT.right = view.ExportFrame.right * (outputRes / screenRes);
+            pOutRECT.bottom = view.ExportFrame.bottom * (outputRes / screenRes);
             IEnvelope pEnvelope = new EnvelopeClass();
             pEnvelope.PutCoords(pOutRECT.left, pOutRECT.top, pOutRECT.right, pOutRECT.bottom);
             pExporter.PixelBounds = pEnvelope;
@@ -302,8 +302,8 @@ namespace ODM_Code
             rasName = rasName.Replace("Period ", "P");
             pExporter.ExportFileName = outPath + "\\" + rasName + ".png";
             int screenRes = 96;
-            int londonRes = 300;
-            pExporter.Resolution = londonRes;
+            int outputRes = 300;
+            pExporter.Resolution = outputRes;
 
             IColor tColor = new RgbColorClass();
             tColor.RGB = 16777215;
@@ -311,8 +311,8 @@ namespace ODM_Code
             tagRECT pOutRECT = new tagRECT();
             pOutRECT.left = 0;
             pOutRECT.top = 0;
-            pOutRECT.right = view.ExportFrame.right * (londonRes / screenRes);
-            pOutRECT.bottom = view.ExportFrame.bottom * (londonRes / screenRes);
+            pOutRECT.right = view.ExportFrame.right * (outputRes / screenRes);
+            pOutRECT.bottom = view.ExportFrame.bottom * (outputRes / screenRes);
 
             // The corner points are computed in screen coordinates through ruView.
             IRasterProps rRSprops = ras as IRasterProps;
@@ -354,14 +354,14 @@ namespace ODM_Code
         public List<double> GetLatLongBox(ILayer layer)
         {
             int screenRes = 96;
-            int londonRes = 300;
+            int outputRes = 300;
             tagRECT pOutRECT = new tagRECT();
             pOutRECT.left = 0;
             pOutRECT.top = 0;
             // ruView must have been set through SetView first; otherwise this line throws
             // NullReferenceException.
-            pOutRECT.right = ruView.ExportFrame.right * (londonRes / screenRes);
-            pOutRECT.bottom = ruView.ExportFrame.bottom * (londonRes / screenRes);
+            pOutRECT.right = ruView.ExportFrame.right * (outputRes / screenRes);
+            pOutRECT.bottom = ruView.ExportFrame.bottom * (outputRes / screenRes);
             IEnvelope pEnvelope = new EnvelopeClass();
             pEnvelope.PutCoords(pOutRECT.left, pOutRECT.top, pOutRECT.right, pOutRECT.bottom);
 
@@ -943,10 +943,10 @@ namespace ODM_Code
             }
 
             // The bar has one step per cell, and the label is updated after every row.
-            ProgressForm pFive_1 = new ProgressForm(pLabelText, 1, treatArray.GetLength(0) * treatArray.GetLength(1), 1);
-            pFive_1.Show();
-            pFive_1.Activate();
-            pFive_1.BringToFront();
+            ProgressForm pTreatSched = new ProgressForm(pLabelText, 1, treatArray.GetLength(0) * treatArray.GetLength(1), 1);
+            pTreatSched.Show();
+            pTreatSched.Activate();
+            pTreatSched.BringToFront();
 
             if (isPeriod)
             {
@@ -959,29 +959,29 @@ namespace ODM_Code
 
             string line = headread.ReadLine();
             tswrite.WriteLine(line);
-            pFive_1.SetProgressLabel(line);
+            pTreatSched.SetProgressLabel(line);
             line = headread.ReadLine();
             tswrite.WriteLine(line);
-            pFive_1.SetProgressLabel(line);
+            pTreatSched.SetProgressLabel(line);
             line = headread.ReadLine();
             tswrite.WriteLine(line);
-            pFive_1.SetProgressLabel(line);
+            pTreatSched.SetProgressLabel(line);
             line = headread.ReadLine();
             tswrite.WriteLine(line);
-            pFive_1.SetProgressLabel(line);
+            pTreatSched.SetProgressLabel(line);
             line = headread.ReadLine();
             tswrite.WriteLine(line);
-            pFive_1.SetProgressLabel(line);
+            pTreatSched.SetProgressLabel(line);
             // Only the first five header lines of treatgrid.txt are copied. The sixth is always
             // written as NODATA 0, because cells that no treatment was mapped to keep the default
             // 0 in the array.
             line = "NODATA_value\t 0";
             tswrite.WriteLine(line);
-            pFive_1.SetProgressLabel(line);
+            pTreatSched.SetProgressLabel(line);
 
             headread.Close();
 
-            pFive_1.SetProgressLabel(pLabelText);
+            pTreatSched.SetProgressLabel(pLabelText);
 
             string rowLabelBase = pLabelText;
 
@@ -1001,14 +1001,14 @@ namespace ODM_Code
                         tswrite.Write("\n");
                     }
 
-                    pFive_1.StepBar();
+                    pTreatSched.StepBar();
                 }
 
                 pLabelText = rowLabelBase + "\nRow: " + i;
-                pFive_1.SetProgressLabel(pLabelText);
+                pTreatSched.SetProgressLabel(pLabelText);
             }
 
-            pFive_1.Close();
+            pTreatSched.Close();
             tswrite.Close();
         }
 
@@ -1701,19 +1701,19 @@ namespace ODM_Code
         /// </summary>
         public Dictionary<int, double[]> Meta_calcAreaTreated(string gisPath)
         {
-            rasterUtil raster = new rasterUtil();
+            rasterUtil eru = new rasterUtil();
 
             // Load period and regime
             string periodRas = gisPath + "\\treatPeriod.tif";
             string regimeRas = gisPath + "\\treatRegime.tif";
-            IRaster pRas = raster.returnRaster(periodRas);
-            IRaster rRas = raster.returnRaster(regimeRas);
+            IRaster pRas = eru.returnRaster(periodRas);
+            IRaster rRas = eru.returnRaster(regimeRas);
             
             // Composite
-            IRaster outRaster = raster.createRaster(raster.compositeBandFunction(new IRaster[] { rRas, pRas }));
+            IRaster outRaster = eru.createRaster(eru.compositeBandFunction(new IRaster[] { rRas, pRas }));
 
             // Multiply X * Y * 0.000247105, where X is cell size, Y is cell size
-            IPnt cellSize = raster.getCellSize(pRas);
+            IPnt cellSize = eru.getCellSize(pRas);
             // 4046.8564224 is the number of square metres in an acre, so this assumes the cell
             // size is in metres. A 30 m cell gives 900 / 4046.856 ≈ 0.2224 acres per pixel.
             double acrePerPix = cellSize.X * cellSize.Y / 4046.8564224;

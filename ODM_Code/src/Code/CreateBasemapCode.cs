@@ -240,13 +240,12 @@ namespace ODM_Code.Code
 
             double totalExtentDistance = extentMaxX - extentMinX;
 
-            //{return Number of columns}
-            double numberOfColumns = totalExtentDistance / int32_NumberOfCells;
+            double cellSize = totalExtentDistance / int32_NumberOfCells;
 
-            // Despite its name, this quotient is used as the cell size. Example: an extent 1000
-            // units wide and 100 cells give cells 10 units wide. Only the X extent is used.
-            object object_numberOfColumns = numberOfColumns;
-            env.SetCellSize(esriRasterEnvSettingEnum.esriRasterEnvValue, ref object_numberOfColumns);
+            // Example: an extent 1000 units wide and 100 cells give cells 10 units wide. Only the
+            // X extent is used.
+            object object_cellSize = cellSize;
+            env.SetCellSize(esriRasterEnvSettingEnum.esriRasterEnvValue, ref object_cellSize);
 
             object object_extent = inputEnvelope;
             object object_missing = System.Type.Missing;

@@ -303,11 +303,11 @@ namespace ODM_Code.Code
 
                     object objectCUT_UN_ID = featTemp.get_Value(indexCUt_UN_ID);
 
-                    int int_prj_id = Convert.ToInt16(objectCUT_UN_ID);
+                    int ncut_un_id = Convert.ToInt16(objectCUT_UN_ID);
 
 
                     // add to list.
-                    NCUT_UN_ID.Add(int_prj_id);
+                    NCUT_UN_ID.Add(ncut_un_id);
                 }
             }
 

@@ -701,8 +701,8 @@ namespace ODM_Code.Forms{
             {
                 // The hollow analysis-area layer is added only for the analysis areas listed here;
                 // any other area adds nothing.
-                string currentAlt = ConfigSettings.ReadSetting("analysisArea");
-                switch (currentAlt)
+                string currentArea = ConfigSettings.ReadSetting("analysisArea");
+                switch (currentArea)
                 {
                     case "DBF_LT_NORTH":
                     case "DBF_LT_WEST":
@@ -804,8 +804,8 @@ namespace ODM_Code.Forms{
         //return true if fires and periods selected, false otherwise. 
         private bool checkUserInputFires()
         {
-            // Counts checked fire boxes despite the name; zero checked means no fire is selected.
-            int notSelectedFireCount = 0;
+            // Counts checked fire boxes; zero checked means no fire is selected.
+            int selectedFireCount = 0;
 
             foreach (Control c in this.fireBox.Controls)
             {
@@ -814,12 +814,12 @@ namespace ODM_Code.Forms{
                     CheckBox b = (CheckBox)c;
                     if (b.Checked)
                     {
-                        notSelectedFireCount++;
+                        selectedFireCount++;
                     }
                 }
             }
 
-            if (notSelectedFireCount == 0)
+            if (selectedFireCount == 0)
             {
                 return false;
             }
@@ -1036,15 +1036,15 @@ namespace ODM_Code.Forms{
         //helper method for setting check box enabled status
         private void setCheckboxes()
         {
-            string dbfFolder = this.inputPath + "\\" + comboBox1.Text + "\\results";
+            string resultsFolder = this.inputPath + "\\" + comboBox1.Text + "\\results";
             int fireBounds, periodBounds;
-            bool isMatRun;
+            bool isZRun;
 
             try
             {
                 //set checkbox bounds
-                fireBounds = this.ru.CheckMultifireBounds(dbfFolder);
-                periodBounds = this.ru.CheckPeriodBounds(dbfFolder);
+                fireBounds = this.ru.CheckMultifireBounds(resultsFolder);
+                periodBounds = this.ru.CheckPeriodBounds(resultsFolder);
 
                 // Only bounds 1 to 4 change the fire boxes; any other value, or an exception from
                 // the bounds lookup, leaves them as they were, which on first load is all disabled
@@ -1125,14 +1125,14 @@ namespace ODM_Code.Forms{
 
             //disable checkboxes that aren't applicable
             //self-like run has no existing treatment schedule to offer
-            isMatRun = false;
+            isZRun = false;
 
             // If the z-run lookup throws, the alternative is taken as no z-run; the S1_NA rule
             // below still applies.
             try
             {
                 //get the z-run info first
-                isMatRun = this.ru.CheckForZRun(comboBox1.Text);
+                isZRun = this.ru.CheckForZRun(comboBox1.Text);
             }
             //just a way to catch no z-run, this should still be able to enable checkboxes
             catch {
@@ -1151,7 +1151,7 @@ namespace ODM_Code.Forms{
             }
 
             //z-run has no existing no_action data to offer
-            if (isMatRun && !comboBox1.Text.Equals("S1_NA"))
+            if (isZRun && !comboBox1.Text.Equals("S1_NA"))
             {
                 checkNA.Enabled = false;
                 checkNaAt.Enabled = false;

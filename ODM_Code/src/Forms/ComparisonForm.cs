@@ -397,10 +397,10 @@ namespace ODM_Code.Forms {
              string resultsPath1 = inputPath + @"\" + sd_altComBox1.Text + @"\results";
              string resultsPath2 = inputPath + @"\" + sd_altComBox2.Text + @"\results";
              // The treatment grid and treatment shapefile always come from alternative 1.
-             string optimizerPath = inputPath + @"\" + sd_altComBox1.Text + @"\treatgrid.txt";
+             string treatgridPath = inputPath + @"\" + sd_altComBox1.Text + @"\treatgrid.txt";
              string treatshpPath = inputPath + @"\" + sd_altComBox1.Text + @"\treat.shp";
 
-             CheckProjectNAvTR ppnavtr = new CheckProjectNAvTR(resultsPath1, resultsPath2, optimizerPath);
+             CheckProjectNAvTR ppnavtr = new CheckProjectNAvTR(resultsPath1, resultsPath2, treatgridPath);
              ppnavtr.setTreatShapePath(treatshpPath);
              ppnavtr.setFire1(sd_fireBox1.Text);
              ppnavtr.setPeriod1(sd_perBox1.Text);
@@ -466,11 +466,11 @@ namespace ODM_Code.Forms {
             string nodeFlamelengthString = resultsGISPath + "nodeflamelength" + solNum1 + "_" + nflrFireBox.Text + "_" + nflrPeriodBox.Text + ".tif";
             // The comparison raster is always iteration 0 of the same alternative, fire and
             // period; only the other raster follows the best solution.
-            string nodeFlamelengthDiffString = resultsGISPath + "nodeflamelength0_" + nflrFireBox.Text + "_" + nflrPeriodBox.Text + ".tif";
+            string noActionFlamelengthString = resultsGISPath + "nodeflamelength0_" + nflrFireBox.Text + "_" + nflrPeriodBox.Text + ".tif";
             string nflrRasterLayerName = "Node Flamelength Diff Reclass";
 
             IRaster nodeFlamelengthRaster = null;
-            IRaster nodeFlamelengthDiffRaster = null;
+            IRaster noActionFlamelengthRaster = null;
             IRaster greaterRaster = null;
             IRaster lessRaster = null;
             IRaster diffRaster = null;
@@ -482,12 +482,12 @@ namespace ODM_Code.Forms {
             }
             nodeFlamelengthRaster = eru.returnRaster(nodeFlamelengthString);
                     
-            if (!File.Exists(nodeFlamelengthDiffString))
+            if (!File.Exists(noActionFlamelengthString))
             {
-                MessageBox.Show(nodeFlamelengthDiffString + " does not exist.\nCreate the raster by using the \"Add OptFuels Data\" tool first.", "Raster Load Error");
+                MessageBox.Show(noActionFlamelengthString + " does not exist.\nCreate the raster by using the \"Add OptFuels Data\" tool first.", "Raster Load Error");
                 return;
             }
-            nodeFlamelengthDiffRaster = eru.returnRaster(nodeFlamelengthDiffString);
+            noActionFlamelengthRaster = eru.returnRaster(noActionFlamelengthString);
             try
             {
                 // Taking each mask as 1 where its test holds and 0 elsewhere, a cell ends as 1
@@ -497,7 +497,7 @@ namespace ODM_Code.Forms {
                 // With threshold 4, a cell at 6 in iteration 0 and 3 in the best solution gives 3
                 // × 1 × 1 = 3, which is marked 1. A best-solution value of 5 fails the less test
                 // and gives 0. A best-solution value of exactly 0 also ends as 0.
-                greaterRaster = eru.createRaster(eru.calcGreaterFunction(nodeFlamelengthDiffRaster, threshold));
+                greaterRaster = eru.createRaster(eru.calcGreaterFunction(noActionFlamelengthRaster, threshold));
                 lessRaster = eru.createRaster(eru.calcLessFunction(nodeFlamelengthRaster, threshold));
                 diffRaster = eru.createRaster(eru.calcArithmaticFunction(nodeFlamelengthRaster, greaterRaster, esriRasterArithmeticOperation.esriRasterMultiply, rstPixelType.PT_FLOAT));
                 diffRaster = eru.createRaster(eru.calcArithmaticFunction(diffRaster, lessRaster, esriRasterArithmeticOperation.esriRasterMultiply, rstPixelType.PT_FLOAT));

@@ -276,9 +276,9 @@ namespace ODM_Code.Forms
 
             String tOutput = "";
 
-            double sumB = 0.0;
-            double sumP1 = 0.0;
-            double sumP2 = 0.0;
+            double sumPeriod1 = 0.0;
+            double sumPeriod2 = 0.0;
+            double sumPeriod3 = 0.0;
 
             foreach (int tKey in dataDict.Keys)
             {
@@ -290,16 +290,16 @@ namespace ODM_Code.Forms
                 tOutput = tOutput + "\nPeriod 3: " + dataDict[tKey][2];
                 tOutput = tOutput + "\n\n";
 
-                sumB += dataDict[tKey][0];
-                sumP1 += dataDict[tKey][1];
-                sumP2 += dataDict[tKey][2];
+                sumPeriod1 += dataDict[tKey][0];
+                sumPeriod2 += dataDict[tKey][1];
+                sumPeriod3 += dataDict[tKey][2];
             }
 
-            tOutput = tOutput + "Period 1 Total: " + sumB + "\n";
-            tOutput = tOutput + "Period 2 Total: " + sumP1 + "\n";
-            tOutput = tOutput + "Period 3 Total: " + sumP2 + "\n";
+            tOutput = tOutput + "Period 1 Total: " + sumPeriod1 + "\n";
+            tOutput = tOutput + "Period 2 Total: " + sumPeriod2 + "\n";
+            tOutput = tOutput + "Period 3 Total: " + sumPeriod3 + "\n";
             // The grand total is the sum of the three period totals, so 10 + 20 + 30 gives 60.
-            tOutput = tOutput + "Grand Total: " + (sumB + sumP1 + sumP2).ToString();
+            tOutput = tOutput + "Grand Total: " + (sumPeriod1 + sumPeriod2 + sumPeriod3).ToString();
 
             acresTb.Text = tOutput;
 

@@ -156,7 +156,7 @@ namespace ODM_Code.Forms
             if (pLayer is GroupLayerClass)
             {
                 // Cast layer as group layer for iteration of child layers
-                ICompositeLayer childLayer = (ICompositeLayer)pLayer;
+                ICompositeLayer compositeLayer = (ICompositeLayer)pLayer;
 
                 // Gets name of group layer, only really uses part relating to fire.
                 if (pLayer.Name.IndexOf("Fire") >= 0)
@@ -166,9 +166,9 @@ namespace ODM_Code.Forms
                     string groupLayerName = Regex.Match(pLayer.Name, "Fire *[0-9]*").Value; // i.e Fire 25
 
                     // Recursively call handler for child layers
-                    for (int i = 0; i < childLayer.Count; i++)
+                    for (int i = 0; i < compositeLayer.Count; i++)
                     {
-                        ILayer child = childLayer.get_Layer(i);
+                        ILayer child = compositeLayer.get_Layer(i);
                         // Check if child is group layer.
                         if (child is GroupLayerClass)
                         {
@@ -192,12 +192,12 @@ namespace ODM_Code.Forms
                 groupName += " : " + pLayer.Name;
 
                 // Cast as group layer to iterate children
-                ICompositeLayer childLayer = (ICompositeLayer)pLayer;
+                ICompositeLayer compositeLayer = (ICompositeLayer)pLayer;
 
-                for (int i = 0; i < childLayer.Count; i++)
+                for (int i = 0; i < compositeLayer.Count; i++)
                 {
                     // Get child layer and recursively check for group for child names
-                    ILayer child = childLayer.get_Layer(i);
+                    ILayer child = compositeLayer.get_Layer(i);
                     this.OnLoadHelper(child, groupName);
                 }
                 // This return keeps group layers themselves out of the list.
