@@ -247,7 +247,7 @@ namespace ODM_AddIn
                         string lastpart = parts[x - 1];
                         // Only folders whose name starts with an upper-case "S" count as
                         // alternatives; any other folder under input is ignored.
-                        if (lastpart.StartsWith("S")) { this.Add(parts[x - 1]); }
+                        if (lastpart.StartsWith("S")) { this.Add(lastpart); }
                     }
 
                 }

@@ -170,10 +170,9 @@ namespace ODM_Code
             int height = rProps.Height;
             double minX = rProps.Extent.LowerLeft.X;
             double minY = rProps.Extent.LowerLeft.Y;
-            IPnt rCellSize = rProps.MeanCellSize() as IPnt;
+            IPnt rCellSize = rProps.MeanCellSize();
             double cellSize = rCellSize.X;
             object NODATA = ((Array)rProps.NoDataValue).GetValue(0);
-            string pixelType = rProps.PixelType.ToString();
 
             string exportPath = exportLocation + "\\" + name + ".txt";
             // Create the new file and open it for writing
@@ -194,7 +193,6 @@ namespace ODM_Code
             // A cursor block as large as the whole raster means the loop normally handles one
             // block covering every cell.
             IRasterCursor rCursor = rast.CreateCursorEx(pnt);
-            IRasterBandCollection rBandCollection = rast.RasterDataset as IRasterBandCollection;
             IPixelBlock3 pBlock = null;
             long pwidth = 0;
             long pheight = 0;
@@ -371,7 +369,6 @@ namespace ODM_Code
 
             // Project the extent
             sTransform.TransformRect(pEnvelope, ref pOutRECT, 0);
-            ISpatialReference myReference = sTransform.SpatialReference;
 
             List<double> rlList = new List<double>();
             // The order is north, south, east, west. AddLayerToKML reads indices 0 to 3 in exactly
@@ -713,7 +710,7 @@ namespace ODM_Code
             FileInfo[] resFiles = resDir.GetFiles(searchPattern);
             // Throws IndexOutOfRangeException when the folder has no arrivaltime files. Only the
             // first file's name is checked.
-            FileInfo firstFile = (FileInfo)resFiles.GetValue(0);
+            FileInfo firstFile = resFiles[0];
             string fileName = firstFile.Name;
 
             // Determine whether or not the filename contains
@@ -1197,9 +1194,7 @@ namespace ODM_Code
         {
             string ignitionPath = "";
 
-            string inputFile = pathToInputFile;
-
-            StreamReader sr = new StreamReader(inputFile);
+            StreamReader sr = new StreamReader(pathToInputFile);
             string fileLine = "";
             while (!sr.EndOfStream)
             {
@@ -1507,8 +1502,7 @@ namespace ODM_Code
             // The first data row, after the header, holds the no-action expected loss. The value
             // is returned as text, unparsed.
             line = annealRead.ReadLine();
-            string noActionLine = line;
-            string[] values = noActionLine.Split('\t');
+            string[] values = line.Split('\t');
 
             annealRead.Close();
 
@@ -1796,7 +1790,6 @@ namespace ODM_Code
             string scenPath = layerData.Workspace.PathName;
             string upPath = scenPath.Substring(0, scenPath.LastIndexOf("\\"));
             string gEarthFolder = upPath + "\\gEarth";
-            string outPath = gEarthFolder + "\\" + layerData.Name;
 
             // Check if the gEarth folder exists
             if (!Directory.Exists(gEarthFolder))
@@ -1843,7 +1836,6 @@ namespace ODM_Code
         public void ExportToKML(ILayer layer, string outPath)
         {
             IKmlConversion layerToKml = new KmlConvertorClass();
-            IKmlConvertor kmlToStream = (IKmlConvertor)layerToKml;
 
             // Create an IQueryFilter.
             IQueryFilter pFilter = new QueryFilterClass();
@@ -1875,7 +1867,6 @@ namespace ODM_Code
             }
 
             IKmlConversion layerToKml = new KmlConvertorClass();
-            IKmlConvertor kmlToStream = (IKmlConvertor)layerToKml;
 
             // Create an IQueryFilter.
             IQueryFilter pFilter = new QueryFilterClass();

@@ -37,7 +37,6 @@ namespace ESRI.ArcGIS.Display
 
     public interface IDisplayTransformation
     {
-        ISpatialReference SpatialReference { get; }
         void TransformRect(IEnvelope mapRect, ref tagRECT deviceRect, int flags);
         void FromMapPoint(IPoint mapPoint, out int x, out int y);
     }
@@ -58,7 +57,6 @@ namespace ESRI.ArcGIS.Display
         }
 
         public IDisplayTransformation DisplayTransformation { get { return this; } }
-        public ISpatialReference SpatialReference { get { return map.SpatialReference; } }
 
         /// <summary>Sets the envelope to the map area that the device rectangle covers.</summary>
         public void TransformRect(IEnvelope mapRect, ref tagRECT deviceRect, int flags)
@@ -132,11 +130,7 @@ namespace ESRI.ArcGIS.GlobeCore
         void LayerToFile(ILayer layer, IQueryFilter filter, IPropertySet properties, string outputFile);
     }
 
-    public interface IKmlConvertor
-    {
-    }
-
-    public class KmlConvertorClass : IKmlConversion, IKmlConvertor
+    public class KmlConvertorClass : IKmlConversion
     {
         public void LayerToFile(ILayer layer, IQueryFilter filter, IPropertySet properties, string outputFile)
         {

@@ -245,7 +245,7 @@ namespace ESRI.ArcGIS.Geodatabase
     /// </summary>
     internal class FeatureClass : IFeatureClass, ITable, IGeoDataset, IDataset
     {
-        private const int FirstAttribute = 2;
+        internal const int FirstAttribute = 2;
         internal readonly string FilePath;
         private readonly ShapeType shapeType;
         private readonly DbfField[] dbfFields;
@@ -415,14 +415,14 @@ namespace ESRI.ArcGIS.Geodatabase
                 return OID;
             if (index == 1)
                 return Shape;
-            return Values[index - 2];
+            return Values[index - FeatureClass.FirstAttribute];
         }
 
         public void set_Value(int index, object value)
         {
-            if (index < 2)
+            if (index < FeatureClass.FirstAttribute)
                 throw new ArgumentException("FID and Shape cannot be set through set_Value");
-            Values[index - 2] = value;
+            Values[index - FeatureClass.FirstAttribute] = value;
         }
 
         public void Store()

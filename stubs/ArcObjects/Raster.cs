@@ -27,10 +27,6 @@ namespace ESRI.ArcGIS.Geodatabase
         void PrecalculateStats(int band);
     }
 
-    public interface IRasterBandCollection
-    {
-    }
-
     public interface IPnt
     {
         double X { get; set; }
@@ -174,7 +170,7 @@ namespace ESRI.ArcGIS.DataSourcesRaster
     /// A grid of one or more bands, cells indexed [column, row] from the upper left. NoData cells
     /// hold NaN; the band's NoData value is what files and pixel blocks show for them.
     /// </summary>
-    public class RasterClass : IRaster2, IRasterProps, IRasterDataset, IFunctionRasterDataset, IRasterBandCollection, ISaveAs, IGeoDataset
+    public class RasterClass : IRaster2, IRasterProps, IRasterDataset, IFunctionRasterDataset, ISaveAs, IGeoDataset
     {
         internal readonly int Columns, Rows;
         internal readonly double XMin, YMin, CellSize;

@@ -20,11 +20,10 @@ namespace ODM_Code.Code {
 
         public AddOptFuelsDataCode(ESRI.ArcGIS.ArcMapUI.IMxDocument pMxDoc) {
             ru = new rUtils();
-            ESRI.ArcGIS.ArcMapUI.IMxDocument doc = pMxDoc;
             // Both constructors reproject this focus map to Albers as a side effect of
             // construction.
-            map = doc.FocusMap;
-            view = doc.ActiveView;
+            map = pMxDoc.FocusMap;
+            view = pMxDoc.ActiveView;
 
             //Set map projection
             map.SpatialReference = ru.GetAlbersProjection();
@@ -34,9 +33,8 @@ namespace ODM_Code.Code {
 
         public AddOptFuelsDataCode(ESRI.ArcGIS.ArcMapUI.IMxDocument pMxDoc, string preSelectAlternative) {
             ru = new rUtils();
-            ESRI.ArcGIS.ArcMapUI.IMxDocument doc = pMxDoc;
-            map = doc.FocusMap;
-            view = doc.ActiveView;
+            map = pMxDoc.FocusMap;
+            view = pMxDoc.ActiveView;
 
             //Set map projection
             map.SpatialReference = ru.GetAlbersProjection();

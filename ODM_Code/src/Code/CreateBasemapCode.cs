@@ -184,8 +184,6 @@ namespace ODM_Code.Code
                 // selected ones.
                 IFeatureClass tempClipClass = basicGeoprocessor.Clip(joinTable, false, targetTable, false, 0.0, outFCName);
                 treatmentFeatureClass = tempClipClass;
-                IFeatureLayer fLayer = new FeatureLayerClass();
-                fLayer.FeatureClass = tempClipClass;
             }
             catch (Exception err)
             {
@@ -314,7 +312,6 @@ namespace ODM_Code.Code
             // The NoData value and the exported pixels both come from band 0 only; other bands are
             // not written.
             object noDataValue = ((System.Array)rasterProperties.NoDataValue).GetValue(0);
-            var type = rasterProperties.PixelType;
 
             string pathFolder = exportLocation + "\\" + name + ".txt";
 
@@ -333,7 +330,6 @@ namespace ODM_Code.Code
             // grid. The do/while still handles any further blocks.
             sizeOfRaster.SetCoords(numCols, numRows);
             IRasterCursor rasterCursor = rasterInQuestion.CreateCursorEx(sizeOfRaster);
-            IRasterBandCollection rasterBands = (IRasterBandCollection)rasterInQuestion.RasterDataset;
 
             IPixelBlock3 pixelBlock3 = null;
             long width = 0;

@@ -79,7 +79,7 @@ namespace ODM_Code.Code
                 // allocation; both return null. A count of zero gives an empty array.
                 int numOfPeriods = Convert.ToInt16(timeRow);
                 // Example: Time_perds = 4 gives {1, 2, 3, 4}.
-                int[] periods = new int[(int)numOfPeriods];
+                int[] periods = new int[numOfPeriods];
                 // Populate the periods array with ints starting at 1
                 for (int i = 1; i <= numOfPeriods; i++)
                     periods[i - 1] = i;
@@ -217,7 +217,7 @@ namespace ODM_Code.Code
                     // follows cuttingUnits.
                     if (dataRows.Length > 0)
                     {
-                        DataRow dataRow = (DataRow)dataRows.GetValue(0);
+                        DataRow dataRow = dataRows[0];
                         if (dataRow.ItemArray.Length > 0)
                         {
                             //THIS ASSUMES THAT INT_PRJ_ID IS AT INDEX 0

@@ -83,9 +83,8 @@ namespace ODM_Code.Forms{
             InitializeComponent();
             ru = new rUtils();
             eru = new rasterUtil();
-            IMxDocument mxDocument = pMxDoc;
-            this.map = mxDocument.FocusMap;
-            this.view = mxDocument.ActiveView;
+            this.map = pMxDoc.FocusMap;
+            this.view = pMxDoc.ActiveView;
             // The focus map's spatial reference is reset to the Albers projection as soon as the
             // form is constructed, before the user adds anything or closes the dialog.
             this.map.SpatialReference = ru.GetAlbersProjection();
@@ -98,9 +97,8 @@ namespace ODM_Code.Forms{
             InitializeComponent();
             ru = new rUtils();
             eru = new rasterUtil();
-            IMxDocument mxDocument = pMxDoc;
-            this.map = mxDocument.FocusMap;
-            this.view = mxDocument.ActiveView;
+            this.map = pMxDoc.FocusMap;
+            this.view = pMxDoc.ActiveView;
             this.map.SpatialReference = ru.GetAlbersProjection();
             preSelectBool = true;
         }

@@ -49,9 +49,8 @@ namespace ODM_Code.Forms {
             inputPath = @"C:\magfire\" + ConfigSettings.ReadSetting("analysisArea") + @"\input";
             ru = new rUtils();
             eru = new rasterUtil();
-            ESRI.ArcGIS.ArcMapUI.IMxDocument mxDoc = (ESRI.ArcGIS.ArcMapUI.IMxDocument)pMxDoc;
-            map = mxDoc.FocusMap;
-            view = mxDoc.ActiveView;
+            map = pMxDoc.FocusMap;
+            view = pMxDoc.ActiveView;
             // The focus map's spatial reference is replaced with Albers as soon as the form is
             // built, before any run.
             map.SpatialReference = ru.GetAlbersProjection();
@@ -73,11 +72,11 @@ namespace ODM_Code.Forms {
 
                 if (tempAlt.StartsWith("S"))
                 {
-                    altComBox1.Items.Add(dirpath[length-1]);
-                    altComBox2.Items.Add(dirpath[length-1]);
-                    sd_altComBox1.Items.Add(dirpath[length-1]);
-                    sd_altComBox2.Items.Add(dirpath[length-1]);
-                    nflrAlternativeBox.Items.Add(dirpath[length - 1]);
+                    altComBox1.Items.Add(tempAlt);
+                    altComBox2.Items.Add(tempAlt);
+                    sd_altComBox1.Items.Add(tempAlt);
+                    sd_altComBox2.Items.Add(tempAlt);
+                    nflrAlternativeBox.Items.Add(tempAlt);
                 }
             }
         }
@@ -168,16 +167,6 @@ namespace ODM_Code.Forms {
         /// </summary>
         private bool checkUserInput(string resultsFolder, int alternative)
         {
-            if (alternative == 1)
-            {
-                string text = (fireBox1.Text);
-            }
-
-            if (alternative == 2)
-            {
-                string text1 = (fireBox2.Text);
-            }
-
             int per1, per2;
             if (!Int32.TryParse(periodBox1.Text, out per1) || !Int32.TryParse(periodBox2.Text, out per2))
             {
@@ -438,7 +427,6 @@ namespace ODM_Code.Forms {
             //get path to results
             string resultsPath = inputPath + @"\" + nflrAlternativeBox.Text + @"\results";
             string resultsGISPath = inputPath + @"\" + nflrAlternativeBox.Text + @"\results\gis\";
-            string currentDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
             // The threshold is read before the temp folder and the map are cleared, so a run
             // refused for an empty or non-numeric threshold changes nothing.

@@ -123,10 +123,8 @@ namespace ODM_Code.Forms
             textchannel.WriteLine("<Document id=\"OptFuels Outputs\">");
             textchannel.WriteLine("  <name>OptFuels Optputs</name>");
             //------Start writing naive data XML-----
-            int naIndex;
             foreach (Object selecteditem in this.naCheckedListBox.CheckedItems)
             {
-                naIndex = naCheckedListBox.Items.IndexOf(selecteditem);
                 int layerIndex = ru.GetLayerIndex(map, selecteditem.ToString());
                 // turn on relevant layer in map
                 this.map.get_Layer(layerIndex).Visible = true;
@@ -147,10 +145,8 @@ namespace ODM_Code.Forms
             System.Threading.Thread.CurrentThread.Join(0);
 
             //----Start writing treatment data XML-----
-            int trIndex;
             foreach (Object selecteditem in this.trCheckedListBox.CheckedItems)
             {
-                trIndex = trCheckedListBox.Items.IndexOf(selecteditem);
                 int layerIndex = ru.GetLayerIndex(map, selecteditem.ToString());
                 this.map.get_Layer(layerIndex).Visible = true;
                 //create PNG of data
@@ -169,10 +165,8 @@ namespace ODM_Code.Forms
 
 
             //------Start writing other data XML----
-            int oIndex;
             foreach (Object selecteditem in this.coCheckedListBox.CheckedItems)
             {
-                oIndex = coCheckedListBox.Items.IndexOf(selecteditem);
                 int layerIndex = ru.GetLayerIndex(map, selecteditem.ToString());
                 this.map.get_Layer(layerIndex).Visible = true;
                 //create PNG of data
@@ -199,7 +193,6 @@ namespace ODM_Code.Forms
             //-----Finish progress bar
             pf.SetProgressLabel("Done!");
             pf.Close();
-            pf = new ProgressForm();
             //--------------
             return true;
         }
@@ -274,7 +267,6 @@ namespace ODM_Code.Forms
                 int layerIndex;
                 foreach (Object selecteditem in this.naCheckedListBox.CheckedItems)
                 {
-                    naCheckedListBox.Items.IndexOf(selecteditem);
                     layerIndex = ru.GetLayerIndex(map, selecteditem.ToString());
                     // turn on relevant layer in map
                     this.map.get_Layer(layerIndex).Visible = true;
@@ -291,7 +283,6 @@ namespace ODM_Code.Forms
 
                 foreach (Object selecteditem in this.trCheckedListBox.CheckedItems)
                 {
-                    trCheckedListBox.Items.IndexOf(selecteditem);
                     layerIndex = ru.GetLayerIndex(map, selecteditem.ToString());
                     // turn on relevant layer in map
                     this.map.get_Layer(layerIndex).Visible = true;
@@ -308,7 +299,6 @@ namespace ODM_Code.Forms
                 // Treat any left over check lists as comparison layers.
                 foreach (Object selecteditem in this.coCheckedListBox.CheckedItems)
                 {
-                    coCheckedListBox.Items.IndexOf(selecteditem);
                     layerIndex = ru.GetLayerIndex(map, selecteditem.ToString());
                     // turn on relevant layer in map
                     this.map.get_Layer(layerIndex).Visible = true;
